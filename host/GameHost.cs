@@ -1,0 +1,101 @@
+// The start: boots the engine stand-in at loadingScene and plays a player's typed commands.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using UnityEngine;
+
+public class GameHost
+{
+	public GameHost()
+	{
+		Engine.Boot(Scenes.Build, "loadingScene");
+	}
+
+	public void Frames(int count)
+	{
+		for (int i = 0; i < count && !Engine.quitRequested; i++)
+			Engine.Frame();
+	}
+
+	void Input()
+	{
+		Frames(UnityEngine.Input.Pending + 1);
+	}
+
+	static float F(string s)
+	{
+		return float.Parse(s, CultureInfo.InvariantCulture);
+	}
+
+	public void Run(string line)
+	{
+		string[] w = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+		if (w.Length == 0)
+			return;
+		string rest = line.Trim().Substring(w[0].Length).Trim();
+		switch (w[0])
+		{
+			case "wait":
+				Frames((int)Math.Round(F(w[1]) * 60));
+				break;
+			case "screen":
+				foreach (GuiControl c in GUI.lastFrame)
+					Engine.Print("  " + c);
+				break;
+			case "click":
+				GuiControl button = GUI.lastFrame.FindLast(c => c.kind == "Button" && c.text == rest)
+					?? GUI.lastFrame.FindLast(c => c.kind == "Button" && c.text.Contains(rest, StringComparison.OrdinalIgnoreCase));
+				if (button == null)
+				{
+					Engine.Print("no button \"" + rest + "\" on the screen");
+					break;
+				}
+				float x = button.rect.x + button.rect.width / 2, y = button.rect.y + button.rect.height / 2;
+				UnityEngine.Input.Swipe(x, x, y);
+				Input();
+				break;
+			case "tap":
+				UnityEngine.Input.Swipe(F(w[1]), F(w[1]), F(w[2]));
+				Input();
+				break;
+			case "swipe":
+				UnityEngine.Input.Swipe(F(w[1]), F(w[2]), F(w[3]));
+				Input();
+				break;
+			case "key":
+				UnityEngine.Input.Key((KeyCode)Enum.Parse(typeof(KeyCode), w[1]));
+				Input();
+				break;
+			case "objects":
+				foreach (GameObject go in Engine.Objects)
+					Engine.Print("  " + go.name + " [" + go.tag + "] " + go.transform.position + (go.activeSelf ? string.Empty : " (inactive)"));
+				break;
+			case "web":
+				Dictionary<string, object> args = new Dictionary<string, object>();
+				for (int i = 2; i < w.Length; i++)
+				{
+					int eq = w[i].IndexOf('=');
+					args[w[i].Substring(0, eq)] = w[i].Substring(eq + 1);
+				}
+				WebViewObject.Instance.Post(w[1], args);
+				Frames(1);
+				break;
+			case "load":
+				Application.LoadLevel(w[1]);
+				Frames(1);
+				break;
+			case "pause":
+				Engine.Broadcast("OnApplicationPause", true);
+				break;
+			case "resume":
+				Engine.Broadcast("OnApplicationPause", false);
+				break;
+			case "quit":
+				Application.Quit();
+				break;
+			default:
+				Engine.Print("commands: wait SECONDS | screen | click TEXT | tap X Y | swipe X1 X2 Y | key Escape | objects | web PATH key=value... | load SCENE | pause | resume | quit");
+				break;
+		}
+	}
+}
