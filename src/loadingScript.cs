@@ -1115,7 +1115,7 @@ public class loadingScript : MonoBehaviour
 					{
 
 						Debug.Log("After getting location calling registerNewUser 7");
-						registerNewUser(PlayerPrefs.GetString("GCMID"));
+						registerNewUser(PlayerPrefs.GetString("Regid"));
 					}
 				}
 			
@@ -1417,7 +1417,7 @@ public class loadingScript : MonoBehaviour
 					String	challenge_id = mess.args["cid"] as string;
                     //start game challenge
                     PlayerPrefs.SetInt("State", int.Parse(status));
-                    PlayerPrefs.SetInt("Op_sc", int.Parse(opp_sc));
+                    PlayerPrefs.SetInt("Op_Score", int.Parse(opp_sc));
                     PlayerPrefs.SetInt("Op_id", int.Parse(opp_id));
 					PlayerPrefs.SetInt("Ch_id", int.Parse(challenge_id));
                     setBG(true, "ingameScene", 200, false);
@@ -1599,7 +1599,7 @@ public class loadingScript : MonoBehaviour
 					loadingWait=1;
 					Debug.Log("RegisterNewUser called from registernewuser call");
 					loadingText = "Registering user....";
-					registerNewUser(PlayerPrefs.GetString("GCMID"));
+					registerNewUser(PlayerPrefs.GetString("Regid"));
 				}
 			}
 			Debug.Log("-----@server call---------registerNewUser--------> ERROR!--->data---> "+_www.error);
@@ -3340,12 +3340,12 @@ public class loadingScript : MonoBehaviour
 					} 
 				}else
 				{
-					Debug.Log("GCMID:"+PlayerPrefs.GetString("GCMID"));
-					if (PlayerPrefs.GetString("GCMID").Length>5)
+					Debug.Log("GCMID:"+PlayerPrefs.GetString("Regid"));
+					if (PlayerPrefs.GetString("Regid").Length>5)
 					{	
 						Debug.Log("Registering Call 5");							
 						if(loadingWait==0){
-							registerNewUser(PlayerPrefs.GetString("GCMID"));
+							registerNewUser(PlayerPrefs.GetString("Regid"));
 						}
 					}
 					

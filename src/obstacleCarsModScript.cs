@@ -3234,6 +3234,8 @@ public class obstacleCarsModScript : MonoBehaviour
 		
 		updateObstacleCarProgression();
 		updateGoldCoinsProgression();
+		updateEnvFx();
+		updateCopAI();
 		
 		int i = 0;
 		int j = 0;
