@@ -40,6 +40,9 @@ namespace UnityEngine
 			CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 			CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
 			sceneBuilder = builder;
+			objects = new List<GameObject>();
+			coroutines = new List<Coroutine>();
+			later = new List<Action>();
 			Screen.Configure();
 			Application.platform = (RuntimePlatform)Enum.Parse(typeof(RuntimePlatform), Setting("PLATFORM", "Android"));
 			Random.Seed(int.Parse(Setting("RANDOM_SEED", "1")));
