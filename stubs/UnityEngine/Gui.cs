@@ -1,7 +1,7 @@
 // Stand-in for the game engine's immediate-mode GUI. Nothing is rendered: each frame's controls
-// are recorded (kind, text or texture name, rect) for the host to print, and a button answers true
-// in the frame where the mouse is released inside it. The first button drawn there takes the
-// click, as the engine hands the event to the first control that uses it.
+// are recorded (kind, text or texture name, rect) for the host to print. The first button drawn
+// under the mouse when it is pressed takes the press, as the engine hands the event to the first
+// control that uses it; it answers true in the frame where the mouse is released inside it.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -64,6 +64,7 @@ namespace UnityEngine
 		public static GUISkin skin = new GUISkin();
 		static List<GuiControl> drawing = new List<GuiControl>();
 		static bool clickUsed;
+		static string hot;
 
 		public static List<GuiControl> lastFrame = new List<GuiControl>();
 
@@ -71,6 +72,8 @@ namespace UnityEngine
 		{
 			lastFrame = drawing = new List<GuiControl>();
 			clickUsed = false;
+			if (Input.GetMouseButtonDown(0))
+				hot = null;
 			color = Color.white;
 			matrix = new Matrix4x4();
 		}
@@ -85,21 +88,28 @@ namespace UnityEngine
 			return t == null ? "(none)" : t.name;
 		}
 
-		static bool Clicked(Rect rect)
+		static bool Clicked(Rect rect, string text)
 		{
-			if (clickUsed || !Input.GetMouseButtonUp(0))
-				return false;
 			Vector3 m = Input.mousePosition;
-			if (!rect.Contains(new Vector2(m.x, Screen.height - m.y)))
+			if (clickUsed || !rect.Contains(new Vector2(m.x, Screen.height - m.y)))
+				return false;
+			if (Input.GetMouseButtonDown(0))
+			{
+				clickUsed = true;
+				hot = text;
+				return false;
+			}
+			if (!Input.GetMouseButtonUp(0) || hot != text)
 				return false;
 			clickUsed = true;
+			hot = null;
 			return true;
 		}
 
 		public static bool Button(Rect position, string text)
 		{
 			Record("Button", text, position);
-			return Clicked(position);
+			return Clicked(position, text);
 		}
 
 		public static bool Button(Rect position, string text, GUIStyle style)
@@ -110,7 +120,7 @@ namespace UnityEngine
 		public static bool Button(Rect position, Texture image, GUIStyle style)
 		{
 			Record("Button", Name(image), position);
-			return Clicked(position);
+			return Clicked(position, Name(image));
 		}
 
 		public static void Label(Rect position, string text)
