@@ -47,20 +47,24 @@ public sealed class Play : IDisposable
 		foreach (string s in with)
 		{
 			if (s == "server")
-			{
-				TcpListener free = new TcpListener(IPAddress.Loopback, 0);
-				free.Start();
-				int port = ((IPEndPoint)free.LocalEndpoint).Port;
-				free.Stop();
-				server = new GameServer(port);
-				server.Start();
-				Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:" + port);
-			}
+				StartServer();
 			else
 				Environment.SetEnvironmentVariable(s.Substring(0, s.IndexOf('=')), s.Substring(s.IndexOf('=') + 1));
 		}
 		Engine.Out = log;
 		host = new GameHost();
+	}
+
+	// The game server stand-in on a free loopback port, which the game is pointed at.
+	public void StartServer()
+	{
+		TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+		free.Start();
+		int port = ((IPEndPoint)free.LocalEndpoint).Port;
+		free.Stop();
+		server = new GameServer(port);
+		server.Start();
+		Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:" + port);
 	}
 
 	// Runs the commands and gives what the game printed meanwhile.
@@ -73,6 +77,26 @@ public sealed class Play : IDisposable
 	}
 
 	public string Log { get { return log.ToString(); } }
+
+	// Through the title to the offline screen, and home with the offline profile.
+	public string Offline()
+	{
+		return Do("wait 9", "tap 540 1000", "click Offline", "wait 1");
+	}
+
+	// Through the title and the location prompt: registered on the server, then home.
+	public string Online(string choice = "Random")
+	{
+		return Do("wait 9", "tap 540 1000", "click " + choice, "wait 1");
+	}
+
+	public static T Find<T>() where T : Component
+	{
+		foreach (GameObject go in Engine.Objects)
+			if (go.GetComponent<T>() != null)
+				return go.GetComponent<T>();
+		return null;
+	}
 
 	public string Screen()
 	{
