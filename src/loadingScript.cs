@@ -267,6 +267,7 @@ public class loadingScript : MonoBehaviour
 				onQuitday+"    "+onQuithour+"hh:"+onQuitmin+"mm:"+onQuitsec+"ss");
 			if(onQuityear == 0)
 			{
+				fillTank=true;
 				onQuitDateTime = DateTime.UtcNow;
 				onQuitday=startDateTime.Day;
 				onQuitmonth=startDateTime.Month;
