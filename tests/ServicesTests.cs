@@ -1,0 +1,192 @@
+using System;
+using System.Collections.Generic;
+using System.Net.Http;
+using Prime31;
+using UnityEngine;
+using Xunit;
+
+public class ServicesTests
+{
+	static Play OnlineHome(params string[] with)
+	{
+		Play play = new Play(with);
+		PlayerPrefs.SetInt("STORYMODE", 1);
+		PlayerPrefs.SetInt("tutorialStatus_topbar", -1);
+		play.Online();
+		play.Do("wait 1");
+		return play;
+	}
+
+	static string Get(string path)
+	{
+		return new HttpClient().GetStringAsync(Environment.GetEnvironmentVariable("GAME_SERVER") + path).Result;
+	}
+
+	[Fact]
+	public void FacebookLoginFetchesTheAccountAndTheHomeButtonLogsOut()
+	{
+		using (Play play = OnlineHome("server", "FB_ID=4242", "FB_NAME=Bajirao"))
+		{
+			string log = play.Do("click fbicon", "wait 0.5");
+			Assert.Contains("Successfully logged in to Facebook", log);
+			Assert.Contains("Got profile picture", log);
+			Assert.Contains("Total Friends:0", log);
+			Assert.True(loadingScript.isLoggedInFB);
+			Assert.Equal("4242", loadingScript.profile_fb_user_id);
+			Assert.Equal("Bajirao", PlayerPrefs.GetString("ProfileNameS"));
+			Assert.Equal("profile 4242", loadingScript.profile_pic.name);
+			play.Do("click fbiconsel");
+			Assert.False(loadingScript.isLoggedInFB);
+			Assert.Equal("fbicon", loadingScript.fbIcon.name);
+		}
+	}
+
+	[Fact]
+	public void ThePushRegistrationIsStoredAndAMessageShowsAsAToast()
+	{
+		using (Play play = new Play())
+		{
+			play.Do("wait 0.1");
+			Assert.StartsWith("gcm-", PlayerPrefs.GetString("Regid"));
+			GCM.deliverMessage(new Dictionary<string, object> { { "content_title", "Challenge" }, { "content_text", "Rival beat your score" } });
+			string log = play.Do("wait 0.1");
+			Assert.Contains("[toast] Challenge", log);
+			Assert.Contains("Rival beat your score", log);
+		}
+	}
+
+	[Fact]
+	public void PlayGamesSignInSetsThePlayerAndTheLeaderboardItsRank()
+	{
+		using (Play play = new Play("GPG_ID=g77", "GPG_NAME=Singham"))
+		{
+			play.Do("wait 0.02");
+			PlayGameServices.authenticate();
+			play.Do("wait 0.1");
+			Assert.Equal("Singham", PlayerPrefs.GetString("ProfileNameS"));
+			Assert.Equal("g77", PlayerPrefs.GetString("GameCenterIDS"));
+			Assert.Equal(1, PlayerPrefs.GetInt("leaderBoardData"));
+			Assert.Equal("Singham", loadingScript.leaderBoardData[0, 1]);
+			Assert.Equal("1", PlayerPrefs.GetString("Rank"));
+		}
+	}
+
+	[Fact]
+	public void TheRecommendationShowsOnHomeAfterFifteenMinutesAndOpensItsUrl()
+	{
+		using (Play play = new Play("server", "RECO_GAME_ID=com.example.racer", "RECO_GAME_URL=http://games.example/racer"))
+		{
+			PlayerPrefs.SetInt("STORYMODE", 1);
+			PlayerPrefs.SetString("LastAdTime", DateTime.Now.AddMinutes(-20).ToBinary().ToString());
+			play.Online();
+			Assert.Equal("com.example.racer", PlayerPrefs.GetString("LastAd"));
+			Assert.Equal(1, loadingScript.recommendationLoaded);
+			Assert.Contains("Games we like", play.Screen());
+			string log = play.Do("tap 540 1000");
+			Assert.Contains("[open url] http://games.example/racer", log);
+			Assert.False(loadingScript.showRecommendation);
+			Assert.False(loadingScript.checkForRecommendation());
+		}
+	}
+
+	[Fact]
+	public void TheRecommendationCrossClosesItAndARecentOneStaysHidden()
+	{
+		using (Play play = new Play("server", "RECO_GAME_ID=com.example.racer", "RECO_GAME_URL=http://games.example/racer"))
+		{
+			PlayerPrefs.SetInt("STORYMODE", 1);
+			PlayerPrefs.SetString("LastAdTime", DateTime.Now.AddMinutes(-20).ToBinary().ToString());
+			play.Online();
+			string log = play.Do("click crossIcon");
+			Assert.Contains("Clicked cross", log);
+			Assert.DoesNotContain("[open url]", log);
+			Assert.DoesNotContain("Games we like", play.Screen());
+			loadingScript.recommendationLoaded = 1;
+			play.Do("load homeScene", "wait 0.1");
+			Assert.DoesNotContain("Games we like", play.Screen());
+		}
+	}
+
+	[Fact]
+	public void TheProfileButtonSetsUpTheMapForTheScreen()
+	{
+		using (Play play = OnlineHome("server"))
+		{
+			string log = play.Do("click aboutIcon", "wait 9");
+			Assert.Contains("[webview] load http://game-server.example/Map?uid=1000&ult=" + PlayerPrefs.GetFloat("ult") + "&ulo=" + PlayerPrefs.GetFloat("ulo") + "&wth=1080&hgt=1450&dst=420&pub=0", log);
+			Assert.Contains("[scene] profileScene", log);
+		}
+	}
+
+	[Fact]
+	public void AMapChallengeStoresTheOpponentAndStartsARaceAndALinkOpens()
+	{
+		using (Play play = OnlineHome("server"))
+		{
+			play.Do("load gameOverScene", "wait 0.1");
+			Assert.True(WebViewObject.Instance.visibility);
+			string log = play.Do("web /link url=http://game-server.example/profile?uid=7");
+			Assert.Contains("[open url] http://game-server.example/profile?uid=7", log);
+			log = play.Do("web /challenge index=1001 state=1 score=700 cid=9", "wait 4");
+			Assert.Equal(700, PlayerPrefs.GetInt("Op_Score"));
+			Assert.Equal(1001, PlayerPrefs.GetInt("Op_id"));
+			Assert.Equal(9, PlayerPrefs.GetInt("Ch_id"));
+			Assert.Contains("[scene] ingameScene", log);
+		}
+	}
+
+	[Fact]
+	public void NoAdIsOfferedAndAWatchedAdRewardsFuelOrTheRepair()
+	{
+		using (Play play = OnlineHome("server"))
+		{
+			loadingScript.triggerFBForFuel();
+			string log = play.Do("tap 1000 50", "wait 1");
+			Assert.Contains("onVungleAdvertAvailable", log);
+			Assert.DoesNotContain("Watch Ad", play.Screen());
+			loadingScript.onShowVungleAdIncentivize();
+			Play.Find<loadingScript>().watchedVungleAd("0.9");
+			Assert.Equal(5, PlayerPrefs.GetInt("TotalFuel"));
+			loadingScript.respawnWatchAdClicked = true;
+			Play.Find<loadingScript>().watchedVungleAd("0.5");
+			Assert.Equal(2, Play.Find<loadingScript>().respawnInAppStatus);
+			loadingScript.respawnWatchAdClicked = true;
+			Play.Find<loadingScript>().watchedVungleAd("0.9");
+			Assert.Equal(1, Play.Find<loadingScript>().respawnInAppStatus);
+		}
+	}
+
+	[Fact]
+	public void TheRaceResultAndTheProfileAreReportedToTheServer()
+	{
+		using (Play play = OnlineHome("server"))
+		{
+			Get("/rooshsociallayer?udm=rival&unm=Rival");
+			PlayerPrefs.SetInt("Score", 1200);
+			PlayerPrefs.SetInt("Op_Score", 800);
+			PlayerPrefs.SetInt("Op_id", 1001);
+			PlayerPrefs.SetInt("Loot", 50);
+			Play.Find<loadingScript>().updateScore();
+			play.Do("wait 0.1");
+			Assert.Equal(50, loadingScript.profile_user_xp);
+			Assert.Contains("\"score\":1200", Get("/getLog?uid=1001"));
+			loadingScript.profile_user_level = 3;
+			Play.Find<loadingScript>().updateProfile();
+			play.Do("wait 0.1");
+			string[] profile = Get("/getProfile?uid=1000").Split('~');
+			Assert.Equal("1~1~0~1200~3~50", string.Join("~", profile, 2, 6));
+		}
+	}
+
+	[Fact]
+	public void AFailedReportIsRetried()
+	{
+		using (Play play = OnlineHome("server"))
+		{
+			play.server.Stop();
+			Play.Find<loadingScript>().updateScore();
+			string log = play.Do("wait 0.2");
+			Assert.Equal(4, log.Split("updatedScore--------> ERROR").Length - 1);
+		}
+	}
+}
