@@ -3,15 +3,9 @@ using Xunit;
 
 public class GameOverTests
 {
-	static Play GameOver(params string[] with)
+	static Play GameOver(bool online)
 	{
-		Play play = new Play(with);
-		PlayerPrefs.SetInt("STORYMODE", 1);
-		PlayerPrefs.SetInt("tutorialStatus_topbar", -1);
-		if (play.server != null)
-			play.Online();
-		else
-			play.Offline();
+		Play play = Play.AtHome(online);
 		PlayerPrefs.SetInt("totalNeighbours", 3);
 		PlayerPrefs.SetInt("TopScore", 1000);
 		PlayerPrefs.SetInt("PlayerScore1", 500);
@@ -29,7 +23,7 @@ public class GameOverTests
 	[Fact]
 	public void OpeningRestoresTheMenuSetsMaxDistanceLoadsAchievementsAndPlacesTheMap()
 	{
-		using (Play play = GameOver())
+		using (Play play = GameOver(false))
 		{
 			Assert.True(loadingScript.menuCam.enabled);
 			Assert.True(loadingScript.levelBGObj.activeSelf);
@@ -46,7 +40,7 @@ public class GameOverTests
 	[Fact]
 	public void ShareLogsInFirstThenOpensTheShareDialog()
 	{
-		using (Play play = GameOver("server"))
+		using (Play play = GameOver(true))
 		{
 			play.Do("click Share", "wait 0.5");
 			Assert.True(loadingScript.isLoggedInFB);
@@ -59,7 +53,7 @@ public class GameOverTests
 	[Fact]
 	public void HomeClearsTheRunAsksForAnAdOnAlternateVisitsAndGoesHome()
 	{
-		using (Play play = GameOver("server"))
+		using (Play play = GameOver(true))
 		{
 			PlayerPrefs.SetInt("Score", 900);
 			PlayerPrefs.SetInt("Retries", 2);

@@ -51,30 +51,17 @@ public class HomeTests
 		}
 	}
 
-	static Play Home(bool online)
-	{
-		Play play = online ? new Play("server") : new Play();
-		PlayerPrefs.SetInt("STORYMODE", 1);
-		PlayerPrefs.SetInt("tutorialStatus_topbar", -1);
-		if (online)
-			play.Online();
-		else
-			play.Offline();
-		play.Do("wait 2");
-		return play;
-	}
-
 	[Fact]
 	public void PlaySlidesOutThenOpensTheChallengesOnlineOrTheUpgradesOffline()
 	{
-		using (Play play = Home(true))
+		using (Play play = Play.AtHome(true))
 		{
 			play.Do("click PLAY", "wait 0.5");
 			Assert.Equal("homeScene", Application.loadedLevelName);
 			string log = play.Do("wait 2");
 			Assert.Contains("[scene] challengeScene", log);
 		}
-		using (Play play = Home(false))
+		using (Play play = Play.AtHome(false))
 		{
 			string log = play.Do("click PLAY", "wait 3");
 			Assert.Contains("[scene] upgradesScene", log);
@@ -84,7 +71,7 @@ public class HomeTests
 	[Fact]
 	public void TheMenuButtonsOpenTheirScenesOnlineAndTheOfflineScreenOffline()
 	{
-		using (Play play = Home(true))
+		using (Play play = Play.AtHome(true))
 		{
 			loadingScript.notifications_alert = 1;
 			play.Do("wait 0.1");
@@ -95,7 +82,7 @@ public class HomeTests
 			Assert.Contains("[scene] challengeLogScene", play.Do("click logIcon", "wait 0.1"));
 			Assert.Equal(0, loadingScript.notifications_alert);
 		}
-		using (Play play = Home(false))
+		using (Play play = Play.AtHome(false))
 		{
 			play.Do("click logIcon");
 			Assert.Contains("\"Try Again\"", play.Screen());
@@ -106,7 +93,7 @@ public class HomeTests
 	[Fact]
 	public void TheWelcomeBannerRisesAfterFacebookLogin()
 	{
-		using (Play play = Home(true))
+		using (Play play = Play.AtHome(true))
 		{
 			play.Do("click fbicon", "wait 6");
 			Assert.Contains("Box \"Welcome " + SystemInfo.deviceName + "\" (0,1770", play.Screen());

@@ -90,6 +90,23 @@ public sealed class Play : IDisposable
 		return Do("wait 9", "tap 540 1000", "click " + choice, "wait 1");
 	}
 
+	// A returning player (story and top-bar tutorial seen) on the home screen.
+	public static Play AtHome(bool online, params string[] with)
+	{
+		Play play = new Play(with);
+		PlayerPrefs.SetInt("STORYMODE", 1);
+		PlayerPrefs.SetInt("tutorialStatus_topbar", -1);
+		if (online)
+		{
+			play.StartServer();
+			play.Online();
+		}
+		else
+			play.Offline();
+		play.Do("wait 1");
+		return play;
+	}
+
 	public static T Find<T>() where T : Component
 	{
 		foreach (GameObject go in Engine.Objects)

@@ -7,13 +7,13 @@ using Xunit;
 
 public class ServicesTests
 {
-	static Play OnlineHome(params string[] with)
+	// Online, with a recommendation last shown 20 minutes ago.
+	static Play Recommending()
 	{
-		Play play = new Play(with);
+		Play play = new Play("server", "RECO_GAME_ID=com.example.racer", "RECO_GAME_URL=http://games.example/racer");
 		PlayerPrefs.SetInt("STORYMODE", 1);
-		PlayerPrefs.SetInt("tutorialStatus_topbar", -1);
+		PlayerPrefs.SetString("LastAdTime", DateTime.Now.AddMinutes(-20).ToBinary().ToString());
 		play.Online();
-		play.Do("wait 1");
 		return play;
 	}
 
@@ -25,7 +25,7 @@ public class ServicesTests
 	[Fact]
 	public void FacebookLoginFetchesTheAccountAndTheHomeButtonLogsOut()
 	{
-		using (Play play = OnlineHome("server", "FB_ID=4242", "FB_NAME=Bajirao"))
+		using (Play play = Play.AtHome(true, "FB_ID=4242", "FB_NAME=Bajirao"))
 		{
 			string log = play.Do("click fbicon", "wait 0.5");
 			Assert.Contains("Successfully logged in to Facebook", log);
@@ -74,11 +74,8 @@ public class ServicesTests
 	[Fact]
 	public void TheRecommendationShowsOnHomeAfterFifteenMinutesAndOpensItsUrl()
 	{
-		using (Play play = new Play("server", "RECO_GAME_ID=com.example.racer", "RECO_GAME_URL=http://games.example/racer"))
+		using (Play play = Recommending())
 		{
-			PlayerPrefs.SetInt("STORYMODE", 1);
-			PlayerPrefs.SetString("LastAdTime", DateTime.Now.AddMinutes(-20).ToBinary().ToString());
-			play.Online();
 			Assert.Equal("com.example.racer", PlayerPrefs.GetString("LastAd"));
 			Assert.Equal(1, loadingScript.recommendationLoaded);
 			Assert.Contains("Games we like", play.Screen());
@@ -92,11 +89,8 @@ public class ServicesTests
 	[Fact]
 	public void TheRecommendationCrossClosesItAndARecentOneStaysHidden()
 	{
-		using (Play play = new Play("server", "RECO_GAME_ID=com.example.racer", "RECO_GAME_URL=http://games.example/racer"))
+		using (Play play = Recommending())
 		{
-			PlayerPrefs.SetInt("STORYMODE", 1);
-			PlayerPrefs.SetString("LastAdTime", DateTime.Now.AddMinutes(-20).ToBinary().ToString());
-			play.Online();
 			string log = play.Do("click crossIcon");
 			Assert.Contains("Clicked cross", log);
 			Assert.DoesNotContain("[open url]", log);
@@ -110,7 +104,7 @@ public class ServicesTests
 	[Fact]
 	public void TheProfileButtonSetsUpTheMapForTheScreen()
 	{
-		using (Play play = OnlineHome("server"))
+		using (Play play = Play.AtHome(true))
 		{
 			string log = play.Do("click aboutIcon", "wait 9");
 			Assert.Contains("[webview] load http://game-server.example/Map?uid=1000&ult=" + PlayerPrefs.GetFloat("ult") + "&ulo=" + PlayerPrefs.GetFloat("ulo") + "&wth=1080&hgt=1450&dst=420&pub=0", log);
@@ -121,7 +115,7 @@ public class ServicesTests
 	[Fact]
 	public void AMapChallengeStoresTheOpponentAndStartsARaceAndALinkOpens()
 	{
-		using (Play play = OnlineHome("server"))
+		using (Play play = Play.AtHome(true))
 		{
 			play.Do("load gameOverScene", "wait 0.1");
 			Assert.True(WebViewObject.Instance.visibility);
@@ -138,7 +132,7 @@ public class ServicesTests
 	[Fact]
 	public void NoAdIsOfferedAndAWatchedAdRewardsFuelOrTheRepair()
 	{
-		using (Play play = OnlineHome("server"))
+		using (Play play = Play.AtHome(true))
 		{
 			loadingScript.triggerFBForFuel();
 			string log = play.Do("tap 1000 50", "wait 1");
@@ -159,7 +153,7 @@ public class ServicesTests
 	[Fact]
 	public void TheRaceResultAndTheProfileAreReportedToTheServer()
 	{
-		using (Play play = OnlineHome("server"))
+		using (Play play = Play.AtHome(true))
 		{
 			Get("/rooshsociallayer?udm=rival&unm=Rival");
 			PlayerPrefs.SetInt("Score", 1200);
@@ -181,7 +175,7 @@ public class ServicesTests
 	[Fact]
 	public void AFailedReportIsRetried()
 	{
-		using (Play play = OnlineHome("server"))
+		using (Play play = Play.AtHome(true))
 		{
 			play.server.Stop();
 			Play.Find<loadingScript>().updateScore();

@@ -18,20 +18,10 @@ public class RespawnHud : MonoBehaviour
 
 public class TopBarTests
 {
-	static Play Home(params string[] with)
-	{
-		Play play = new Play(with);
-		PlayerPrefs.SetInt("STORYMODE", 1);
-		PlayerPrefs.SetInt("tutorialStatus_topbar", -1);
-		play.Offline();
-		play.Do("wait 1");
-		return play;
-	}
-
 	[Fact]
 	public void FuelAndGoldPacksGoThroughBillingAndOnlyAPaidOneAdds()
 	{
-		using (Play play = Home())
+		using (Play play = Play.AtHome(false))
 		{
 			loadingScript.triggerFBForFuel();
 			play.Do("tap 1000 50", "wait 1");
@@ -54,7 +44,7 @@ public class TopBarTests
 	[Fact]
 	public void ARepairGoesThroughBillingAndAReattemptAddsWhatItBought()
 	{
-		using (Play play = Home())
+		using (Play play = Play.AtHome(false))
 		{
 			new GameObject("hud").AddComponent<RespawnHud>().retries = 2;
 			play.Do("wait 0.1");
@@ -71,7 +61,7 @@ public class TopBarTests
 	[Fact]
 	public void FuelComesBackEveryFifteenMinutesUpToAFullTank()
 	{
-		using (Play play = Home())
+		using (Play play = Play.AtHome(false))
 		{
 			loadingScript.triggerFBForFuel();
 			Assert.Equal(4, PlayerPrefs.GetInt("TotalFuel"));
@@ -109,7 +99,7 @@ public class TopBarTests
 	[Fact]
 	public void TheExitPromptQuitsOrCloses()
 	{
-		using (Play play = Home())
+		using (Play play = Play.AtHome(false))
 		{
 			play.Do("key Escape");
 			Assert.Contains("Are you sure you want to Exit?", play.Screen());
@@ -124,7 +114,7 @@ public class TopBarTests
 	[Fact]
 	public void LeavingTheSessionClearsTheChallengeAndGoesHome()
 	{
-		using (Play play = Home())
+		using (Play play = Play.AtHome(false))
 		{
 			PlayerPrefs.SetInt("Op_Score", 700);
 			PlayerPrefs.SetInt("Score", 300);
@@ -142,7 +132,7 @@ public class TopBarTests
 	[Fact]
 	public void TheProgressBarsFillInFifthsOfTheirWidth()
 	{
-		using (Play play = Home())
+		using (Play play = Play.AtHome(false))
 		{
 			int before = GUI.lastFrame.Count;
 			loadingScript.drawProgressBar(0, 0, 850, 20, 850, 510, 5, 2, 2);

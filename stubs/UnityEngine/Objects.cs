@@ -369,7 +369,6 @@ namespace UnityEngine
 
 	public class GUIText : Behaviour
 	{
-		public string text;
 	}
 
 	public class WaitForSeconds
