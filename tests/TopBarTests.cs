@@ -91,7 +91,9 @@ public class TopBarTests
 			play.Offline();
 			Assert.Equal(3, PlayerPrefs.GetInt("TotalFuel"));
 			play.Do("wait 60", "pause");
-			Assert.InRange(PlayerPrefs.GetInt("OnQuitFuelMin"), DateTime.UtcNow.Minute - 1, DateTime.UtcNow.Minute + 1);
+			DateTime stored = new DateTime(PlayerPrefs.GetInt("OnQuitFuelYear"), PlayerPrefs.GetInt("OnQuitFuelMonth"), PlayerPrefs.GetInt("OnQuitFuelDay"),
+				PlayerPrefs.GetInt("OnQuitFuelHour"), PlayerPrefs.GetInt("OnQuitFuelMin"), PlayerPrefs.GetInt("OnQuitFuelSec"));
+			Assert.InRange((DateTime.UtcNow - stored).TotalMinutes, -2, 2);
 			Assert.InRange(PlayerPrefs.GetInt("LastFuelMin") * 60 + PlayerPrefs.GetInt("LastFuelSec"), 838, 841);
 		}
 	}
