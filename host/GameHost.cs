@@ -17,9 +17,10 @@ public class GameHost
 			Engine.Frame();
 	}
 
-	void Input()
+	// Runs the frames the queued input needs, and one more to show its effect.
+	void RunInput()
 	{
-		Frames(UnityEngine.Input.Pending + 1);
+		Frames(Input.Pending + 1);
 	}
 
 	static float F(string s)
@@ -51,20 +52,20 @@ public class GameHost
 					break;
 				}
 				float x = button.rect.x + button.rect.width / 2, y = button.rect.y + button.rect.height / 2;
-				UnityEngine.Input.Swipe(x, x, y);
-				Input();
+				Input.Swipe(x, x, y);
+				RunInput();
 				break;
 			case "tap":
-				UnityEngine.Input.Swipe(F(w[1]), F(w[1]), F(w[2]));
-				Input();
+				Input.Swipe(F(w[1]), F(w[1]), F(w[2]));
+				RunInput();
 				break;
 			case "swipe":
-				UnityEngine.Input.Swipe(F(w[1]), F(w[2]), F(w[3]));
-				Input();
+				Input.Swipe(F(w[1]), F(w[2]), F(w[3]));
+				RunInput();
 				break;
 			case "key":
-				UnityEngine.Input.Key((KeyCode)Enum.Parse(typeof(KeyCode), w[1]));
-				Input();
+				Input.Key((KeyCode)Enum.Parse(typeof(KeyCode), w[1]));
+				RunInput();
 				break;
 			case "objects":
 				foreach (GameObject go in Engine.Objects)

@@ -194,14 +194,20 @@ namespace UnityEngine
 		}
 
 		// Messages are found by name, private ones too, as the engine does.
+		// Looked up once a type and message, since the frame loop sends every frame.
+		static readonly Dictionary<(Type, string, int), MethodInfo> messages = new Dictionary<(Type, string, int), MethodInfo>();
+
 		internal bool Send(string message, params object[] args)
 		{
-			Type t = GetType();
-			MethodInfo m = null;
-			for (Type k = t; k != null && m == null; k = k.BaseType)
-				foreach (MethodInfo candidate in k.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					if (candidate.Name == message && candidate.GetParameters().Length == args.Length)
-						m = candidate;
+			(Type, string, int) key = (GetType(), message, args.Length);
+			if (!messages.TryGetValue(key, out MethodInfo m))
+			{
+				for (Type k = key.Item1; k != null && m == null; k = k.BaseType)
+					foreach (MethodInfo candidate in k.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+						if (candidate.Name == message && candidate.GetParameters().Length == args.Length)
+							m = candidate;
+				messages[key] = m;
+			}
 			if (m == null)
 				return false;
 			try
@@ -299,7 +305,7 @@ namespace UnityEngine
 		public List<string> played = new List<string>();
 		float playingUntil = -1f;
 
-		public bool isPlaying { get { return loop ? playingUntil == float.MaxValue : Time.time < playingUntil; } }
+		public bool isPlaying { get { return Time.time < playingUntil; } }
 
 		public void PlayOneShot(AudioClip c)
 		{
