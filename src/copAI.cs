@@ -6,6 +6,7 @@ using UnityEngine;
 public class copAI : MonoBehaviour {
 
 	private bool copCarActiveStatus;
+	private GameObject playerCarRef;
 
 	public void setCopCarActiveStatus(bool _status)
 	{
@@ -16,11 +17,14 @@ public class copAI : MonoBehaviour {
 		copCarActiveStatus = _status;
 	}
 
+	void Start () {
+		playerCarRef = GameObject.FindGameObjectWithTag("Player");
+	}
+
 	void Update () {
-		GameObject player = GameObject.FindGameObjectWithTag("Player");
-		if(copCarActiveStatus && player != null)
+		if(copCarActiveStatus && playerCarRef != null)
 		{
-			transform.position = player.transform.position + new Vector3(0.0f, 0.0f, -10.0f);
+			transform.position = playerCarRef.transform.position + new Vector3(0.0f, 0.0f, -10.0f);
 		}
 	}
 }
