@@ -110,8 +110,11 @@ public sealed class Play : IDisposable
 	public static T Find<T>() where T : Component
 	{
 		foreach (GameObject go in Engine.Objects)
-			if (go.GetComponent<T>() != null)
-				return go.GetComponent<T>();
+		{
+			T found = go.GetComponent<T>();
+			if (found != null)
+				return found;
+		}
 		return null;
 	}
 

@@ -28,11 +28,6 @@ public class RaceTests
 		get { return Engine.Objects.Where(o => o.tag == "opponentCar").Select(o => o.transform.position); }
 	}
 
-	static T Part<T>() where T : Component
-	{
-		return Play.Find<T>();
-	}
-
 	[Fact]
 	public void AfterThreeSecondsPatternsOfCarsComeAheadOfThePlayer()
 	{
@@ -114,7 +109,7 @@ public class RaceTests
 	{
 		using (Play play = Race())
 		{
-			ingameHud hud = Part<ingameHud>();
+			ingameHud hud = Play.Find<ingameHud>();
 			hud.pauseGameStatus = true;
 			string log = play.Do("wait 12");
 			Assert.DoesNotContain("Rain", log);
@@ -133,7 +128,7 @@ public class RaceTests
 	{
 		using (Play play = Race())
 		{
-			obstacleCarsModScript spawner = Part<obstacleCarsModScript>();
+			obstacleCarsModScript spawner = Play.Find<obstacleCarsModScript>();
 			play.Do("wait 8");
 			Vector3 placed = Cars.First(c => c.z > 0);
 			Assert.True(spawner.checkIfCarIsPresentAtPos(placed));

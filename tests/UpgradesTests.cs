@@ -10,8 +10,6 @@ public class UpgradesTests
 		PlayerPrefs.SetInt("tutorialStatus_topbar", -1);
 		PlayerPrefs.SetInt("tutorialStatus_upgrade", -1);
 		play.Offline();
-		PlayerPrefs.SetInt("TotalGold", gold);
-		PlayerPrefs.SetInt("TotalGems", gems);
 		PlayerPrefs.SetInt("TotalFuel", fuel);
 		loadingScript.setTotalGoldCoins(gold);
 		loadingScript.getTotalGems(gems);
