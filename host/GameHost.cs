@@ -82,7 +82,8 @@ public class GameHost
 				Frames(1);
 				break;
 			case "load":
-				Application.LoadLevel(w[1]);
+				// As the game's own scripts open a scene, so its loader knows the scene is done.
+				loadingScript.setBG(false, w[1], 200, true);
 				Frames(1);
 				break;
 			case "pause":

@@ -14,11 +14,26 @@ public class RaceTests
 		PlayerPrefs.SetInt("tutorialStatus_topbar", -1);
 		PlayerPrefs.SetInt("tutorialStatus_upgrade", -1);
 		foreach (string p in prefs)
-			PlayerPrefs.SetInt(p.Split('=')[0], int.Parse(p.Split('=')[1]));
+			if (int.TryParse(p.Split('=')[1], out int value))
+				PlayerPrefs.SetInt(p.Split('=')[0], value);
+			else
+				PlayerPrefs.SetString(p.Split('=')[0], p.Split('=')[1]);
 		play.Offline();
 		play.Do("load upgradesScene", "wait 1", "click Race  1", "wait 3.4");
 		Assert.Equal("ingameScene", Application.loadedLevelName);
 		return play;
+	}
+
+	[Fact]
+	public void ARaceAfterARaceLoadsAgainAndSpendsAnotherFuel()
+	{
+		using (Play play = Race())
+		{
+			Assert.Equal(4, PlayerPrefs.GetInt("TotalFuel"));
+			string log = play.Do("load upgradesScene", "wait 1", "click Race  1", "wait 3.4");
+			Assert.Contains("[scene] ingameScene", log);
+			Assert.Equal(3, PlayerPrefs.GetInt("TotalFuel"));
+		}
 	}
 
 	static float PlayerZ { get { return GameObject.FindGameObjectWithTag("Player").transform.position.z; } }
@@ -93,12 +108,9 @@ public class RaceTests
 	[Fact]
 	public void RivalsScorePinsArePassedInScoreOrder()
 	{
-		using (Play play = Race("totalNeighbours=2", "PlayerScore1=300", "PlayerScore2=150"))
+		using (Play play = Race("totalNeighbours=2", "PlayerScore1=300", "PlayerScore2=150", "PlayerName1=Amar", "PlayerName2=Bhim"))
 		{
-			PlayerPrefs.SetString("PlayerName1", "Amar");
-			PlayerPrefs.SetString("PlayerName2", "Bhim");
-			play.Do("load ingameScene", "wait 3");
-			string log = play.Do("wait 5");
+			string log = play.Do("wait 8");
 			Assert.True(log.IndexOf("Passed Bhim (150)") < log.IndexOf("Passed Amar (300)"));
 			Assert.True(log.IndexOf("Passed Bhim (150)") >= 0);
 		}

@@ -130,6 +130,17 @@ public class ServicesTests
 	}
 
 	[Fact]
+	public void AMapChallengeAtGameOverAfterARaceStartsTheNextRace()
+	{
+		using (Play play = Play.AtHome(true))
+		{
+			play.Do("load upgradesScene", "wait 1", "click Race  1", "wait 3.4", "load gameOverScene", "wait 0.1");
+			string log = play.Do("web /challenge index=1000 state=0 score=500 cid=7", "wait 4");
+			Assert.Contains("[scene] ingameScene", log);
+		}
+	}
+
+	[Fact]
 	public void NoAdIsOfferedAndAWatchedAdRewardsFuelOrTheRepair()
 	{
 		using (Play play = Play.AtHome(true))
