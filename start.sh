@@ -10,4 +10,4 @@ dotnet stubs/GameServer/bin/Debug/net10.0/GameServer.dll "$PORT" >&2 &
 SERVER=$!
 trap 'kill $SERVER 2>/dev/null' EXIT
 for i in $(seq 50); do (echo > /dev/tcp/127.0.0.1/"$PORT") 2>/dev/null && break; sleep 0.1; done
-GAME_SERVER="${GAME_SERVER:-http://127.0.0.1:$PORT}" dotnet host/bin/Debug/net10.0/Host.dll
+GAME_SERVER="${GAME_SERVER-http://127.0.0.1:$PORT}" dotnet host/bin/Debug/net10.0/Host.dll
