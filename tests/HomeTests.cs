@@ -93,10 +93,10 @@ public class HomeTests
 	[Fact]
 	public void TheWelcomeBannerRisesAfterFacebookLogin()
 	{
-		using (Play play = Play.AtHome(true))
+		using (Play play = Play.AtHome(true, "GPG_NAME=Singham"))
 		{
 			play.Do("click fbicon", "wait 6");
-			Assert.Contains("Box \"Welcome " + SystemInfo.deviceName + "\" (0,1770", play.Screen());
+			Assert.Contains("Box \"Welcome Singham\" (0,1770", play.Screen());
 		}
 	}
 }

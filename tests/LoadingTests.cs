@@ -53,13 +53,13 @@ public class LoadingTests
 	[Fact]
 	public void AcceptRegistersWithTheDeviceLocationLoadsTheProfileAndGoesHome()
 	{
-		using (Play play = new Play("server", "LOCATION=19.07,72.87"))
+		using (Play play = new Play("server", "LOCATION=19.07,72.87", "GPG_NAME=Singham"))
 		{
 			string log = play.Online("Accept");
 			Assert.Contains("ult=19.07&ulo=72.87", log);
 			Assert.Contains("[scene] homeScene", log);
 			Assert.Equal(1000, PlayerPrefs.GetInt("IdS"));
-			Assert.Equal(SystemInfo.deviceName, loadingScript.profile_name);
+			Assert.Equal("Singham", loadingScript.profile_name);
 			Assert.Equal(2, loadingScript.profile_error);
 			Assert.Contains("getRecco", log);
 		}

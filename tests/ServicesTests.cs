@@ -56,13 +56,11 @@ public class ServicesTests
 	}
 
 	[Fact]
-	public void PlayGamesSignInSetsThePlayerAndTheLeaderboardItsRank()
+	public void PlayGamesSignsInAtLaunchAndTheLeaderboardGivesItsRank()
 	{
-		using (Play play = new Play("GPG_ID=g77", "GPG_NAME=Singham"))
+		using (Play play = new Play("server", "GPG_ID=g77", "GPG_NAME=Singham"))
 		{
-			play.Do("wait 0.02");
-			PlayGameServices.authenticate();
-			play.Do("wait 0.1");
+			Assert.Contains("&ugc=g77&", play.Online());
 			Assert.Equal("Singham", PlayerPrefs.GetString("ProfileNameS"));
 			Assert.Equal("g77", PlayerPrefs.GetString("GameCenterIDS"));
 			Assert.Equal(1, PlayerPrefs.GetInt("leaderBoardData"));

@@ -197,10 +197,17 @@ namespace Prime31
 	}
 
 	// Signs in a local player (GPG_ID and GPG_NAME settings, or this machine's user) when asked;
-	// a leaderboard holds the signed-in player.
+	// a leaderboard holds the signed-in player. At the app's start the silent sign-in of the
+	// plug-in's Java side finds no player signed in and tells the game by message.
 	public static class PlayGameServices
 	{
 		static bool signedIn;
+
+		internal static void silentSignIn()
+		{
+			if (!signedIn)
+				Engine.Later(() => Engine.Broadcast("afterGooglePlayAuthenticateFailure"));
+		}
 
 		public static bool isSignedIn()
 		{

@@ -50,6 +50,8 @@ namespace UnityEngine
 			Input.location.Configure(Setting("LOCATION", string.Empty));
 			quitRequested = false;
 			LoadScene(firstScene);
+			// The plug-ins' Java side starts with the app.
+			Prime31.PlayGameServices.silentSignIn();
 		}
 
 		// Objects created while a scene is built get Awake once the whole scene stands, after the
