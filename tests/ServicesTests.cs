@@ -139,23 +139,37 @@ public class ServicesTests
 	}
 
 	[Fact]
-	public void NoAdIsOfferedAndAWatchedAdRewardsFuelOrTheRepair()
+	public void AWatchedAdAddsAFuelOrMarksTheFreeRepair()
 	{
 		using (Play play = Play.AtHome(true))
 		{
 			loadingScript.triggerFBForFuel();
-			string log = play.Do("tap 1000 50", "wait 1");
-			Assert.Contains("onVungleAdvertAvailable", log);
-			Assert.DoesNotContain("Watch Ad", play.Screen());
-			loadingScript.onShowVungleAdIncentivize();
-			Play.Find<loadingScript>().watchedVungleAd("0.9");
+			play.Do("tap 1000 50", "wait 1");
+			play.Do("click Watch Ad", "wait 0.1");
 			Assert.Equal(5, PlayerPrefs.GetInt("TotalFuel"));
+			new GameObject("hud").AddComponent<RespawnHud>();
+			play.Do("wait 0.1", "click Repair for Free", "wait 0.1");
+			Assert.Equal(1, Play.Find<loadingScript>().respawnInAppStatus);
+			// An ad closed before four fifths of it played repairs nothing.
 			loadingScript.respawnWatchAdClicked = true;
 			Play.Find<loadingScript>().watchedVungleAd("0.5");
 			Assert.Equal(2, Play.Find<loadingScript>().respawnInAppStatus);
-			loadingScript.respawnWatchAdClicked = true;
-			Play.Find<loadingScript>().watchedVungleAd("0.9");
-			Assert.Equal(1, Play.Find<loadingScript>().respawnInAppStatus);
+		}
+	}
+
+	[Fact]
+	public void WithNoAdNeitherTheWatchAdNorTheFreeRepairShows()
+	{
+		using (Play play = Play.AtHome(true, "AD_READY=0"))
+		{
+			loadingScript.triggerFBForFuel();
+			play.Do("tap 1000 50", "wait 1");
+			Assert.DoesNotContain("Watch Ad", play.Screen());
+			Assert.Contains("Buy Fuel", play.Screen());
+			new GameObject("hud").AddComponent<RespawnHud>();
+			play.Do("wait 0.1");
+			Assert.DoesNotContain("Repair for Free", play.Screen());
+			Assert.Contains("Repair for CASH", play.Screen());
 		}
 	}
 

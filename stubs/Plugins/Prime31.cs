@@ -271,7 +271,7 @@ namespace Prime31
 		internal static void scoresLoaded(List<GPGScore> scores) { loadScoresSucceededEvent?.Invoke(scores); }
 	}
 
-	// No interstitial is ever ready.
+	// An interstitial is ready unless the AD_READY setting is 0.
 	public static class AdMobAndroid
 	{
 		public static void requestInterstital(string adUnitId)
@@ -286,7 +286,7 @@ namespace Prime31
 
 		public static bool isInterstitalReady()
 		{
-			return false;
+			return AndroidJavaObject.adReady;
 		}
 	}
 }

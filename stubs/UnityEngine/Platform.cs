@@ -303,10 +303,14 @@ namespace UnityEngine
 	}
 
 	// The bridge to the game's Java plug-in on the phone. Each call is printed with its
-	// arguments; a call that answers gets the plain answer (no ad is available).
+	// arguments; a call that answers gets the plain answer. The ad network has an ad unless the
+	// AD_READY setting is 0; an incentivised ad plays through and, as the Java side does, hands
+	// the watched share (1) back to the game by message on the next frame.
 	public class AndroidJavaObject : IDisposable
 	{
 		protected string className;
+
+		internal static bool adReady { get { return Engine.Setting("AD_READY", "1") != "0"; } }
 
 		public AndroidJavaObject(string className)
 		{
@@ -316,11 +320,15 @@ namespace UnityEngine
 		public void Call(string methodName, params object[] args)
 		{
 			Engine.Print("[java] " + className + "." + methodName + "(" + string.Join(", ", args) + ")");
+			if (methodName == "showVungleIncentivisedAdvert")
+				Engine.Later(() => Engine.Broadcast("watchedVungleAd", "1"));
 		}
 
 		public T Call<T>(string methodName, params object[] args)
 		{
 			Call(methodName, args);
+			if (methodName == "onVungleAdvertAvailable")
+				return (T)(object)adReady;
 			return default(T);
 		}
 
