@@ -28,6 +28,18 @@ public class GameHost
 		return float.Parse(s, CultureInfo.InvariantCulture);
 	}
 
+	// The key=value words from index first on.
+	static Dictionary<string, object> Args(string[] w, int first)
+	{
+		Dictionary<string, object> args = new Dictionary<string, object>();
+		for (int i = first; i < w.Length; i++)
+		{
+			int eq = w[i].IndexOf('=');
+			args[w[i].Substring(0, eq)] = w[i].Substring(eq + 1);
+		}
+		return args;
+	}
+
 	public void Run(string line)
 	{
 		string[] w = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
@@ -72,13 +84,11 @@ public class GameHost
 					Engine.Print("  " + go.name + " [" + go.tag + "] " + go.transform.position + (go.activeSelf ? string.Empty : " (inactive)"));
 				break;
 			case "web":
-				Dictionary<string, object> args = new Dictionary<string, object>();
-				for (int i = 2; i < w.Length; i++)
-				{
-					int eq = w[i].IndexOf('=');
-					args[w[i].Substring(0, eq)] = w[i].Substring(eq + 1);
-				}
-				WebViewObject.Instance.Post(w[1], args);
+				WebViewObject.Instance.Post(w[1], Args(w, 2));
+				Frames(1);
+				break;
+			case "push":
+				GCM.deliverMessage(Args(w, 1));
 				Frames(1);
 				break;
 			case "load":
@@ -96,7 +106,7 @@ public class GameHost
 				Application.Quit();
 				break;
 			default:
-				Engine.Print("commands: wait SECONDS | screen | click TEXT | tap X Y | swipe X1 X2 Y | key Escape | objects | web PATH key=value... | load SCENE | pause | resume | quit");
+				Engine.Print("commands: wait SECONDS | screen | click TEXT | tap X Y | swipe X1 X2 Y | key Escape | objects | web PATH key=value... | push key=value... | load SCENE | pause | resume | quit");
 				break;
 		}
 	}

@@ -16,7 +16,7 @@ using Xunit;
 public sealed class Play : IDisposable
 {
 	static readonly Dictionary<FieldInfo, object> initial = new Dictionary<FieldInfo, object>();
-	static readonly string[] settings = { "GAME_SERVER", "PLAYERPREFS", "LOCATION", "PLATFORM", "SCREEN", "RECO_GAME_ID", "RECO_GAME_URL", "GPG_ID", "GPG_NAME", "FB_ID", "FB_NAME", "AD_READY" };
+	static readonly string[] settings = { "GAME_SERVER", "PLAYERPREFS", "LOCATION", "PLATFORM", "SCREEN", "RECO_GAME_ID", "RECO_GAME_URL", "GPG_ID", "GPG_NAME", "FB_ID", "FB_NAME", "FB_FRIENDS", "AD_READY" };
 	readonly StringWriter log = new StringWriter();
 	readonly string prefs = Path.GetTempFileName();
 	public GameServer server;

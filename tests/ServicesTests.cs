@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Net.Http;
 using Prime31;
 using UnityEngine;
@@ -25,12 +24,15 @@ public class ServicesTests
 	[Fact]
 	public void FacebookLoginFetchesTheAccountAndTheHomeButtonLogsOut()
 	{
-		using (Play play = Play.AtHome(true, "FB_ID=4242", "FB_NAME=Bajirao"))
+		using (Play play = Play.AtHome(true, "FB_ID=4242", "FB_NAME=Bajirao", "FB_FRIENDS=111=1,222=0,333=1"))
 		{
 			string log = play.Do("click fbicon", "wait 0.5");
 			Assert.Contains("Successfully logged in to Facebook", log);
 			Assert.Contains("Got profile picture", log);
-			Assert.Contains("Total Friends:0", log);
+			Assert.Contains("Total Friends:3", log);
+			Assert.Contains("/updateFriends?uid=1000&uff=111~333~", log);
+			Assert.Contains("updatedFBFriends--------> SUCCESS", log);
+			Assert.Equal("111~333~", PlayerPrefs.GetString("FBFriendList"));
 			Assert.True(loadingScript.isLoggedInFB);
 			Assert.Equal("4242", loadingScript.profile_fb_user_id);
 			Assert.Equal("Bajirao", PlayerPrefs.GetString("ProfileNameS"));
@@ -48,10 +50,9 @@ public class ServicesTests
 		{
 			play.Do("wait 0.1");
 			Assert.StartsWith("gcm-", PlayerPrefs.GetString("Regid"));
-			GCM.deliverMessage(new Dictionary<string, object> { { "content_title", "Challenge" }, { "content_text", "Rival beat your score" } });
-			string log = play.Do("wait 0.1");
+			string log = play.Do("push content_title=Challenge content_text=Beat_800");
 			Assert.Contains("[toast] Challenge", log);
-			Assert.Contains("Rival beat your score", log);
+			Assert.Contains("Beat_800", log);
 		}
 	}
 

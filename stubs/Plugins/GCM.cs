@@ -1,6 +1,6 @@
 // Stand-in for the GCM push plug-in: registering answers with a registration id made on this
-// machine from the sender ids; a toast is printed. A pushed message reaches the game through
-// deliverMessage, as the phone would hand it over.
+// machine from the sender ids; a toast is printed. A pushed message (the host's push command)
+// reaches the game through deliverMessage, as the phone would hand it over.
 using System;
 using System.Collections.Generic;
 using UnityEngine;

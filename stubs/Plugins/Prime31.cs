@@ -64,7 +64,8 @@ namespace Prime31
 	}
 
 	// Signs in a local account: name and id from the FB_NAME and FB_ID settings, or this
-	// machine's user. Friends come back empty.
+	// machine's user. Friends come from the FB_FRIENDS setting, "uid=1" for a friend who plays
+	// this game and "uid=0" for one who does not, comma-separated; unset, there are none.
 	public class Facebook
 	{
 		static Facebook the = new Facebook();
@@ -109,7 +110,13 @@ namespace Prime31
 				Engine.Later(() => completionHandler("not logged in", null));
 				return;
 			}
-			Dictionary<string, object> result = new Dictionary<string, object> { { "data", new List<object>() } };
+			List<object> friends = new List<object>();
+			foreach (string friend in Engine.Setting("FB_FRIENDS", string.Empty).Split(',', StringSplitOptions.RemoveEmptyEntries))
+			{
+				string[] p = friend.Split('=');
+				friends.Add(new Dictionary<string, object> { { "uid", p[0] }, { "is_app_user", p[1] == "1" } });
+			}
+			Dictionary<string, object> result = new Dictionary<string, object> { { "data", friends } };
 			Engine.Later(() => completionHandler(null, result));
 		}
 	}
