@@ -121,6 +121,8 @@ public class loadingScript : MonoBehaviour
     public static string frenzyLeaderboardID = "YOUR_FRENZY_LEADERBOARD_ID";
     public static string areaLeaderboardID = "YOUR_AREA_LEADERBOARD_ID";
 	public static int recommendationLoaded=0;
+	private int recommendationErrorCount=0;
+	private int updateProfileErrorCount=0;
 	public static bool showRecommendation=false;
 	private DateTime profile_DateTime;
 	private DateTime startDateTime;
@@ -297,7 +299,7 @@ public class loadingScript : MonoBehaviour
 				if(fuelCount >= 5)
 				fuelCount=5;
 				if(fuelCount < 0)
-				    fuelCount=5;
+				    fuelCount=0;
 				PlayerPrefs.SetInt("TotalFuel", fuelCount);
 
 				if(timeDiff.TotalMinutes<=timetoRefuel) //difference is less than refuel time, reduce that from refuel timer. 
@@ -662,7 +664,7 @@ public class loadingScript : MonoBehaviour
         profile_longitude = PlayerPrefs.GetFloat("ulo");
         profile_username = PlayerPrefs.GetString("name");
         profile_devicename = PlayerPrefs.GetString("deviceid");
-        if (PlayerPrefs.GetString("Regid") != null)
+        if (PlayerPrefs.GetString("Regid").Length > 0)
         {
             register = 1;
         }
@@ -1209,7 +1211,7 @@ public class loadingScript : MonoBehaviour
             }
         }
 		Debug.Log("GCMID inside registerNewUser:"+PlayerPrefs.GetString("Regid"));
-        _baseUrl = "http://game-server.example/rooshsociallayer?";
+        _baseUrl = "https://game-server.example/rooshsociallayer?";
         _baseUrl = _baseUrl + "udm=" +profile_devicename;
         if (PlayerPrefs.GetString("ProfileNameS").Length > 3)
             _baseUrl = _baseUrl + "&unm=" + WWW.EscapeURL(PlayerPrefs.GetString("ProfileNameS"));
@@ -1232,7 +1234,7 @@ public class loadingScript : MonoBehaviour
             _baseUrl = _baseUrl + "&ufk=" + FacebookCombo.getAccessToken();
         }
 		loadingWait=1;
-		_baseUrl.Replace("+","%20");
+		_baseUrl=_baseUrl.Replace("+","%20");
 		int tokenPos = _baseUrl.IndexOf("&ufk=");
 		Debug.Log("@url--> "+loadingWait+"<<"+(tokenPos >= 0 ? _baseUrl.Substring(0, tokenPos) : _baseUrl));
         _www = new WWW(_baseUrl);
@@ -1628,6 +1630,7 @@ public class loadingScript : MonoBehaviour
 			Debug.Log("-----@server call---------getLog--------> SUCCESS!--->data---> "+_www.text);
 			
 			string _players = _www.text;
+			sumxp = 0;
 			if(_players.StartsWith("-1"))
 			{
 				notifications=0;
@@ -1677,6 +1680,7 @@ public class loadingScript : MonoBehaviour
 				setBG(false,"homeScene",200,true);
 				removeMap();
 			}
+            recommendationErrorCount=0;
             getRecommendation();
 
 		}else
@@ -1752,12 +1756,17 @@ public class loadingScript : MonoBehaviour
         if (_www.error == null)
         {
             PlayerPrefs.SetInt("UpdateProfile", 0);
+            updateProfileErrorCount = 0;
             Debug.Log("-----@server call---------updatedProfile--------> SUCCESS!--->data---> " + _www.text);
         }
         else
         {
             PlayerPrefs.SetInt("UpdateProfile", 1);
-            updateProfile();
+            if (updateProfileErrorCount < 3)
+            {
+                updateProfileErrorCount++;
+                updateProfile();
+            }
             Debug.Log("-----@server call---------updatedScore--------> ERROR!--->data---> " + _www.error);
         }
     }
@@ -1799,7 +1808,7 @@ public class loadingScript : MonoBehaviour
 			if(networkErrorCount<3)
 			{
 				networkErrorCount++;
-				updateScore();
+				StartCoroutine(updatedScore(new WWW(_www.url)));
 			}
 			Debug.Log("-----@server call---------updatedScore--------> ERROR!--->data---> "+_www.error);
 
@@ -3018,7 +3027,7 @@ public class loadingScript : MonoBehaviour
 
 		if(isOffline)
 		{
-			profile_DateTime=DateTime.UtcNow;
+			profile_DateTime=startDateTime;
 		}
 		profile_DateTime=profile_DateTime+diff;
 		int	onQuitday=profile_DateTime.Day;
@@ -3620,8 +3629,9 @@ public class loadingScript : MonoBehaviour
 				getRecommendationImage(tmpRecommendation["gameDisplayIconURL"].Value);
 				PlayerPrefs.SetString("LastAdURL",tmpRecommendation["gameURL"].Value);
 			}
-		}else
+		}else if(recommendationErrorCount<3)
 		{
+			recommendationErrorCount++;
 			getRecommendation();
 			
 		}
@@ -3629,6 +3639,8 @@ public class loadingScript : MonoBehaviour
 	public void getRecommendationImage(string _url)
 	{
 		Debug.Log("getRecommendationImage@url"+_url );
+		if(recommendationTexture)
+			Destroy(recommendationTexture);
 		recommendationTexture = new Texture2D(Screen.width, Screen.height);		
 		
 		WWW _wwt = new WWW(_url);
@@ -3643,7 +3655,11 @@ public class loadingScript : MonoBehaviour
 		if(_www.error != null)
 		{
 			recommendationLoaded=0;
-			getRecommendation();
+			if(recommendationErrorCount<3)
+			{
+				recommendationErrorCount++;
+				getRecommendation();
+			}
 		}else
 		{
 			recommendationLoaded=1;

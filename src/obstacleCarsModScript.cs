@@ -1001,7 +1001,7 @@ public class obstacleCarsModScript : MonoBehaviour
 			
 			if(_numPattern == 16)
 			{
-				int abc = 20;
+				int abc = 18;
 				coinsObjRef.GetComponent<coinsScript>().setGoldGoinsAtPos(pos, 5, abc , showGoldCoin, _szScale, _txScale);
 			}	
 			
@@ -1759,8 +1759,8 @@ public class obstacleCarsModScript : MonoBehaviour
 		{
 			int[] pattern = {7, 8, 9, 10, 11, 12, 13, 14, 15, 16, 17, 18, 19, 20, 21, 22, 23, 24, 25, 26, 47, 48, 49};
 			_numpatterns = 22;
-			// Integer Random.Range excludes its upper bound, so this draws indices 0 to 21.
-			movePatternNum = Random.Range(0, 22);
+			// Integer Random.Range excludes its upper bound, so this draws indices 0 to 22.
+			movePatternNum = Random.Range(0, 23);
 			_numPattern = pattern[movePatternNum];
 		}
 		
@@ -1768,8 +1768,8 @@ public class obstacleCarsModScript : MonoBehaviour
 		{
 			int[] pattern = {27, 28, 29, 30, 31, 32, 50, 51, 52, 53};
 			_numpatterns = 9;
-			// Draws indices 0 to 8.
-			movePatternNum = Random.Range(0, 9);
+			// Draws indices 0 to 9.
+			movePatternNum = Random.Range(0, 10);
 			_numPattern = pattern[movePatternNum];
 		}
 		
@@ -3032,11 +3032,11 @@ public class obstacleCarsModScript : MonoBehaviour
 		}
 		
 		// oppCarCount is the next slot to fill, so one less is the car placed last. When
-		// oppCarCount is 0 this reads slot 0.
+		// oppCarCount is 0 the pool has wrapped and this reads the last slot.
 		int carIndex = oppCarCount-1;
 		if(carIndex < 0)
 		{
-			carIndex = 0;
+			carIndex = totalCarCount-1;
 		}
 		
 		float clampgoldCoinTime = currgoldCoinTime;

@@ -88,7 +88,7 @@ public class upgradesSceneObject : MonoBehaviour
 
 	private int frenzytime_prop;
 
-	private int swipeDirection = -1;
+	private int swipeDirection = 0;
 
 	private int swipeRange = 50;
 
@@ -407,6 +407,7 @@ public class upgradesSceneObject : MonoBehaviour
 		{
 			mouseDownStatus = true;
 			doOnceChangeCar = true;
+			swipeDirection = 0;
 			firstPos = Input.mousePosition;
 		}
 		if (Input.GetMouseButtonUp(0))
@@ -414,7 +415,7 @@ public class upgradesSceneObject : MonoBehaviour
 			GameObject gameObject = GameObject.FindGameObjectWithTag("gamesoundfx");
 			// firstPos.x minus the release x is at most -50 when the finger moved right by 50 px
 			// or more, which selects the previous car. A move of 50 px or more to the left gives 1
-			// and selects the next car. Shorter drags leave swipeDirection unchanged.
+			// and selects the next car. Shorter drags leave swipeDirection at 0, set on the press.
 			if (firstPos.x - Input.mousePosition.x <= (float)(-swipeRange))
 			{
 				swipeDirection = -1;

@@ -57,6 +57,8 @@ public class LoadingTests
 		{
 			string log = play.Online("Accept");
 			Assert.Contains("ult=19.07&ulo=72.87", log);
+			// The registration, which carries the Facebook token when signed in, goes over TLS.
+			Assert.Contains("<<https://game-server.example/rooshsociallayer?", log);
 			Assert.Contains("[scene] homeScene", log);
 			Assert.Equal(1000, PlayerPrefs.GetInt("IdS"));
 			Assert.Equal("Singham", loadingScript.profile_name);

@@ -94,12 +94,15 @@ public class RaceTests
 		using (Play play = Race())
 		{
 			Assert.DoesNotContain("Boss 1", play.Do("wait 59"));
-			string log = play.Do("wait 40");
-			int start = log.IndexOf("Boss 1 at"), end = log.IndexOf("Boss defeated");
-			Assert.InRange(start, 0, end);
+			string log = play.Do("wait 6");
+			Assert.Contains("Boss 1 at", log);
 			Assert.Contains("[sound] gamemusic: bossaudio", log);
-			Assert.DoesNotContain("Coins:", log.Substring(start, end - start));
-			Assert.Contains("[sound] gamemusic: ingameaudio", log.Substring(end));
+			// The call that brings the boss still places its pattern; then the boss holds them.
+			log = play.Do("wait 14");
+			Assert.DoesNotContain("Coins:", log);
+			Assert.DoesNotContain("Boss defeated", log);
+			log = play.Do("wait 20");
+			Assert.Contains("[sound] gamemusic: ingameaudio", log.Substring(log.IndexOf("Boss defeated")));
 			Assert.DoesNotContain("Boss 2", play.Do("wait 80"));
 			Assert.Contains("Boss 2 at", play.Do("wait 15"));
 		}

@@ -101,6 +101,18 @@ public class ServicesTests
 	}
 
 	[Fact]
+	public void AFailedRecommendationIsRetriedThreeTimes()
+	{
+		using (Play play = Play.AtHome(true))
+		{
+			play.server.Stop();
+			Play.Find<loadingScript>().getRecommendation();
+			string log = play.Do("wait 0.5");
+			Assert.Equal(3, log.Split("getRecommendation@url").Length - 1);
+		}
+	}
+
+	[Fact]
 	public void TheProfileButtonSetsUpTheMapForTheScreen()
 	{
 		using (Play play = Play.AtHome(true))
@@ -202,9 +214,16 @@ public class ServicesTests
 		using (Play play = Play.AtHome(true))
 		{
 			play.server.Stop();
+			PlayerPrefs.SetInt("Score", 1200);
+			PlayerPrefs.SetInt("Loot", 50);
 			Play.Find<loadingScript>().updateScore();
 			string log = play.Do("wait 0.2");
 			Assert.Equal(4, log.Split("updatedScore--------> ERROR").Length - 1);
+			// The retries send the same report: the loot counts once.
+			Assert.Equal(50, loadingScript.profile_user_xp);
+			Play.Find<loadingScript>().updateProfile();
+			log = play.Do("wait 0.5");
+			Assert.Equal(3, log.Split("Update Profile").Length - 1);
 		}
 	}
 }

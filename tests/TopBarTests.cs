@@ -90,10 +90,12 @@ public class TopBarTests
 			PlayerPrefs.SetInt("OnQuitFuelSec", quit.Second);
 			play.Offline();
 			Assert.Equal(3, PlayerPrefs.GetInt("TotalFuel"));
+			// Some real seconds of play: the quit time stored is now, not now plus the session.
+			System.Threading.Thread.Sleep(2000);
 			play.Do("wait 60", "pause");
 			DateTime stored = new DateTime(PlayerPrefs.GetInt("OnQuitFuelYear"), PlayerPrefs.GetInt("OnQuitFuelMonth"), PlayerPrefs.GetInt("OnQuitFuelDay"),
 				PlayerPrefs.GetInt("OnQuitFuelHour"), PlayerPrefs.GetInt("OnQuitFuelMin"), PlayerPrefs.GetInt("OnQuitFuelSec"));
-			Assert.InRange((DateTime.UtcNow - stored).TotalMinutes, -2, 2);
+			Assert.InRange((DateTime.UtcNow - stored).TotalSeconds, 0, 60);
 			Assert.InRange(PlayerPrefs.GetInt("LastFuelMin") * 60 + PlayerPrefs.GetInt("LastFuelSec"), 838, 841);
 		}
 	}

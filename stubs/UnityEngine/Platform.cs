@@ -256,6 +256,7 @@ namespace UnityEngine
 	public class WWW
 	{
 		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
+		public string url;
 		public string error;
 		public string text = string.Empty;
 		public byte[] bytes = new byte[0];
@@ -263,6 +264,7 @@ namespace UnityEngine
 
 		public WWW(string url)
 		{
+			this.url = url;
 			string server = Engine.Setting("GAME_SERVER", string.Empty);
 			try
 			{
