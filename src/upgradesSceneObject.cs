@@ -271,12 +271,11 @@ public class upgradesSceneObject : MonoBehaviour
 		Debug.Log("UI meter values---> magnet: " + upgrade1 + "  multiplier: " + upgrade2 + "  shield: " + upgrade3);
 		// The cost tables must exist before the first OnGUI pass indexes them.
 		setupCostValues();
-		GameObject gameObject = GameObject.FindGameObjectWithTag("gamemusic");
+		GameObject gameMusicObj = GameObject.FindGameObjectWithTag("gamemusic");
 		// Music volume is reset to full only if an object tagged gamemusic exists.
-		if (gameObject != null)
+		if (gameMusicObj != null)
 		{
-			AudioSource audio = gameObject.audio;
-			audio.volume = 1f;
+			gameMusicObj.audio.volume = 1f;
 		}
 		loadingScript.menuCam.enabled = true;
 		_carPos = new Vector3(playerCar1.transform.position.x, 1.5f, playerCar1.transform.position.z - 6f);
@@ -302,24 +301,24 @@ public class upgradesSceneObject : MonoBehaviour
 		if (Screen.width >= 640)
 		{
 			Font font = (Font)Resources.Load("KOMIKAX_ 45");
-			int num = 45;
+			int fontSize = 45;
 			if (Screen.width < 1080)
 			{
-				num = 35;
+				fontSize = 35;
 			}
 			else
 			{
-				num = 45;
+				fontSize = 45;
 			}
 			if (font != null)
 			{
 				Debug.Log("Upgrade - BIG SCREEN: Adjust font size to 45");
 				smallButtonStyle.font = font;
-				smallButtonStyle.fontSize = num;
+				smallButtonStyle.fontSize = fontSize;
 				buyButtonStyle.font = font;
 				if (Screen.width >= 1080)
 				{
-					buyButtonStyle.fontSize = num;
+					buyButtonStyle.fontSize = fontSize;
 				}
 				else
 				{
@@ -337,14 +336,14 @@ public class upgradesSceneObject : MonoBehaviour
 				errorMsgStyle.font = font;
 				if (Screen.width >= 1080)
 				{
-					errorMsgStyle.fontSize = num;
+					errorMsgStyle.fontSize = fontSize;
 				}
 				else
 				{
 					errorMsgStyle.fontSize = 25;
 				}
 				okButtonStyle.font = font;
-				okButtonStyle.fontSize = num;
+				okButtonStyle.fontSize = fontSize;
 				descStyle.font = font;
 				if (Screen.width >= 1080)
 				{
@@ -412,7 +411,6 @@ public class upgradesSceneObject : MonoBehaviour
 		}
 		if (Input.GetMouseButtonUp(0))
 		{
-			GameObject gameObject = GameObject.FindGameObjectWithTag("gamesoundfx");
 			// firstPos.x minus the release x is at most -50 when the finger moved right by 50 px
 			// or more, which selects the previous car. A move of 50 px or more to the left gives 1
 			// and selects the next car. Shorter drags leave swipeDirection at 0, set on the press.
@@ -468,10 +466,10 @@ public class upgradesSceneObject : MonoBehaviour
 	{
 		// All three meters share one x position and width, and only the row height differs.
 		// upgrade1..3 set the filled length.
-		int num = loadingScript.centeredWidth - Mathf.RoundToInt((float)loadingScript.centeredWidth * 0.67f);
-		loadingScript.drawProgressBar(num, loadingScript.centeredHeight - loadingScript.blockHeight + Mathf.RoundToInt((float)loadingScript.blockHeight * 1.38f), _progressX, _progressY, _progressX, upgrade1, 5, 2, 2);
-		loadingScript.drawProgressBar(num, loadingScript.centeredHeight + loadingScript.blockHeight + Mathf.RoundToInt((float)loadingScript.blockHeight * 1.21f), _progressX, _progressY, _progressX, upgrade2, 5, 2, 2);
-		loadingScript.drawProgressBar(num, loadingScript.centeredHeight + loadingScript.blockHeight + Mathf.RoundToInt((float)loadingScript.blockHeight * 2.9f), _progressX, _progressY, _progressX, upgrade3, 5, 2, 2);
+		int barX = loadingScript.centeredWidth - Mathf.RoundToInt((float)loadingScript.centeredWidth * 0.67f);
+		loadingScript.drawProgressBar(barX, loadingScript.centeredHeight - loadingScript.blockHeight + Mathf.RoundToInt((float)loadingScript.blockHeight * 1.38f), _progressX, _progressY, _progressX, upgrade1, 5, 2, 2);
+		loadingScript.drawProgressBar(barX, loadingScript.centeredHeight + loadingScript.blockHeight + Mathf.RoundToInt((float)loadingScript.blockHeight * 1.21f), _progressX, _progressY, _progressX, upgrade2, 5, 2, 2);
+		loadingScript.drawProgressBar(barX, loadingScript.centeredHeight + loadingScript.blockHeight + Mathf.RoundToInt((float)loadingScript.blockHeight * 2.9f), _progressX, _progressY, _progressX, upgrade3, 5, 2, 2);
 	}
 
 	private void drawBuyButtonForUpgrades()
@@ -480,14 +478,14 @@ public class upgradesSceneObject : MonoBehaviour
 		{
 			return;
 		}
-		float num = (float)Screen.width / 2f * 1.36f;
-		float num2 = (float)Screen.height / 2f * 0.99f;
-		float num3 = (float)loadingScript.blockWidth * 0.67f;
-		float num4 = (float)loadingScript.blockHeight * 0.6f;
+		float buttonX = (float)Screen.width / 2f * 1.36f;
+		float magnetButtonY = (float)Screen.height / 2f * 0.99f;
+		float buttonWidth = (float)loadingScript.blockWidth * 0.67f;
+		float buttonHeight = (float)loadingScript.blockHeight * 0.6f;
 		// The button is hidden while the stored level is 5. That keeps magnet_prop within 0..4
 		// here, the valid range of the five-entry cost arrays. The stored value and the field stay
 		// equal because every purchase writes the field back at once.
-		if (PlayerPrefs.GetInt("Upgrade1") != 5 && GUI.Button(new Rect(num, num2, num3, num4), string.Empty + cost_magnet[magnet_prop], buyButtonStyle))
+		if (PlayerPrefs.GetInt("Upgrade1") != 5 && GUI.Button(new Rect(buttonX, magnetButtonY, buttonWidth, buttonHeight), string.Empty + cost_magnet[magnet_prop], buyButtonStyle))
 		{
 			// Returning here also skips drawing the remaining upgrade buttons and currency icons
 			// for this pass.
@@ -495,30 +493,28 @@ public class upgradesSceneObject : MonoBehaviour
 			{
 				return;
 			}
-			GameObject gameObject = GameObject.FindGameObjectWithTag("gamesoundfx");
-			if (gameObject != null)
+			GameObject gamesoundsfx = GameObject.FindGameObjectWithTag("gamesoundfx");
+			if (gamesoundsfx != null)
 			{
-				gameSoundFXScript component = gameObject.GetComponent<gameSoundFXScript>();
-				component.playClickSound();
+				gamesoundsfx.GetComponent<gameSoundFXScript>().playClickSound();
 			}
 			// A type of 0 means gold coins and 1 means gems. Tiers 0..3 cost 200/500/1000/2000
 			// coins, and the fifth tier costs 20 gems.
-			int num5 = cost_magnet_type[magnet_prop];
-			int num6 = cost_magnet[magnet_prop];
-			int num7 = 0;
-			num7 = ((num5 != 0) ? loadingScript.getTotalGems() : loadingScript.getTotalGoldCoins());
+			int currencyType = cost_magnet_type[magnet_prop];
+			int cost = cost_magnet[magnet_prop];
+			int funds = (currencyType != 0) ? loadingScript.getTotalGems() : loadingScript.getTotalGoldCoins();
 			// Funds are checked in the currency of this tier, and the deduction happens before the
 			// level is raised. A failed check changes nothing except raising the
 			// insufficient-funds popup.
-			if (num6 <= num7)
+			if (cost <= funds)
 			{
-				if (num5 == 0)
+				if (currencyType == 0)
 				{
-					loadingScript.deductFromTotalGoldCoins(num6);
+					loadingScript.deductFromTotalGoldCoins(cost);
 				}
 				else
 				{
-					loadingScript.deductFromTotalGems(num6);
+					loadingScript.deductFromTotalGems(cost);
 				}
 				// The meter grows by one fifth of _progressX and stops at the full width. With
 				// _progressX = 850, the step is 170, and the guard allows a step only while
@@ -563,35 +559,30 @@ public class upgradesSceneObject : MonoBehaviour
 				showInsufficientFundsStatus = true;
 			}
 		}
-		float num8 = (float)Screen.width / 2f * 1.36f;
-		float num9 = (float)Screen.height / 2f * 1.29f;
-		float num10 = (float)loadingScript.blockWidth * 0.67f;
-		float num11 = (float)loadingScript.blockHeight * 0.6f;
-		if (PlayerPrefs.GetInt("Upgrade2") != 5 && GUI.Button(new Rect(num8, num9, num10, num11), string.Empty + cost_multiplier[frenzytime_prop], buyButtonStyle))
+		float frenzyButtonY = (float)Screen.height / 2f * 1.29f;
+		if (PlayerPrefs.GetInt("Upgrade2") != 5 && GUI.Button(new Rect(buttonX, frenzyButtonY, buttonWidth, buttonHeight), string.Empty + cost_multiplier[frenzytime_prop], buyButtonStyle))
 		{
 			if (loadingScript.getPurchaseScreenStatus())
 			{
 				return;
 			}
-			GameObject gameObject2 = GameObject.FindGameObjectWithTag("gamesoundfx");
-			if (gameObject2 != null)
+			GameObject gamesoundsfx = GameObject.FindGameObjectWithTag("gamesoundfx");
+			if (gamesoundsfx != null)
 			{
-				gameSoundFXScript component2 = gameObject2.GetComponent<gameSoundFXScript>();
-				component2.playClickSound();
+				gamesoundsfx.GetComponent<gameSoundFXScript>().playClickSound();
 			}
-			int num12 = cost_multiplier_type[frenzytime_prop];
-			int num13 = cost_multiplier[frenzytime_prop];
-			int num14 = 0;
-			num14 = ((num12 != 0) ? loadingScript.getTotalGems() : loadingScript.getTotalGoldCoins());
-			if (num13 <= num14)
+			int currencyType = cost_multiplier_type[frenzytime_prop];
+			int cost = cost_multiplier[frenzytime_prop];
+			int funds = (currencyType != 0) ? loadingScript.getTotalGems() : loadingScript.getTotalGoldCoins();
+			if (cost <= funds)
 			{
-				if (num12 == 0)
+				if (currencyType == 0)
 				{
-					loadingScript.deductFromTotalGoldCoins(num13);
+					loadingScript.deductFromTotalGoldCoins(cost);
 				}
 				else
 				{
-					loadingScript.deductFromTotalGems(num13);
+					loadingScript.deductFromTotalGems(cost);
 				}
 				if (upgrade2 <= _progressX - _progressX / 5)
 				{
@@ -629,35 +620,30 @@ public class upgradesSceneObject : MonoBehaviour
 				showInsufficientFundsStatus = true;
 			}
 		}
-		float num15 = (float)Screen.width / 2f * 1.36f;
-		float num16 = (float)Screen.height / 2f * 1.58f;
-		float num17 = (float)loadingScript.blockWidth * 0.67f;
-		float num18 = (float)loadingScript.blockHeight * 0.6f;
-		if (PlayerPrefs.GetInt("Upgrade3") != 5 && GUI.Button(new Rect(num15, num16, num17, num18), string.Empty + cost_shield[shield_prop], buyButtonStyle))
+		float shieldButtonY = (float)Screen.height / 2f * 1.58f;
+		if (PlayerPrefs.GetInt("Upgrade3") != 5 && GUI.Button(new Rect(buttonX, shieldButtonY, buttonWidth, buttonHeight), string.Empty + cost_shield[shield_prop], buyButtonStyle))
 		{
 			if (loadingScript.getPurchaseScreenStatus())
 			{
 				return;
 			}
-			GameObject gameObject3 = GameObject.FindGameObjectWithTag("gamesoundfx");
-			if (gameObject3 != null)
+			GameObject gamesoundsfx = GameObject.FindGameObjectWithTag("gamesoundfx");
+			if (gamesoundsfx != null)
 			{
-				gameSoundFXScript component3 = gameObject3.GetComponent<gameSoundFXScript>();
-				component3.playClickSound();
+				gamesoundsfx.GetComponent<gameSoundFXScript>().playClickSound();
 			}
-			int num19 = cost_shield_type[shield_prop];
-			int num20 = cost_shield[shield_prop];
-			int num21 = 0;
-			num21 = ((num19 != 0) ? loadingScript.getTotalGems() : loadingScript.getTotalGoldCoins());
-			if (num20 <= num21)
+			int currencyType = cost_shield_type[shield_prop];
+			int cost = cost_shield[shield_prop];
+			int funds = (currencyType != 0) ? loadingScript.getTotalGems() : loadingScript.getTotalGoldCoins();
+			if (cost <= funds)
 			{
-				if (num19 == 0)
+				if (currencyType == 0)
 				{
-					loadingScript.deductFromTotalGoldCoins(num20);
+					loadingScript.deductFromTotalGoldCoins(cost);
 				}
 				else
 				{
-					loadingScript.deductFromTotalGems(num20);
+					loadingScript.deductFromTotalGems(cost);
 				}
 				if (upgrade3 <= _progressX - _progressX / 5)
 				{
@@ -695,40 +681,40 @@ public class upgradesSceneObject : MonoBehaviour
 				showInsufficientFundsStatus = true;
 			}
 		}
-		float num22 = 0f;
-		float num23 = (float)Screen.width * 0.05f;
-		float num24 = (float)Screen.width * 0.1f;
+		float iconOffsetX = 0f;
+		float coinIconSize = (float)Screen.width * 0.05f;
+		float gemIconSize = (float)Screen.width * 0.1f;
 		if (PlayerPrefs.GetInt("Upgrade1") != 5)
 		{
 			if (cost_magnet_type[magnet_prop] == 0)
 			{
-				GUI.DrawTexture(new Rect(num22 + (float)Screen.width / 2f * 1.68f, (float)Screen.height / 2f * 1.01f, num23, num23), goldCoin);
+				GUI.DrawTexture(new Rect(iconOffsetX + (float)Screen.width / 2f * 1.68f, (float)Screen.height / 2f * 1.01f, coinIconSize, coinIconSize), goldCoin);
 			}
 			else
 			{
-				GUI.DrawTexture(new Rect(num22 + (float)Screen.width / 2f * 1.59f, (float)Screen.height / 2f * 1.01f, num24, num24), gemIcon);
+				GUI.DrawTexture(new Rect(iconOffsetX + (float)Screen.width / 2f * 1.59f, (float)Screen.height / 2f * 1.01f, gemIconSize, gemIconSize), gemIcon);
 			}
 		}
 		if (PlayerPrefs.GetInt("Upgrade2") != 5)
 		{
 			if (cost_multiplier_type[frenzytime_prop] == 0)
 			{
-				GUI.DrawTexture(new Rect(num22 + (float)Screen.width / 2f * 1.68f, (float)Screen.height / 2f * 1.31f, num23, num23), goldCoin);
+				GUI.DrawTexture(new Rect(iconOffsetX + (float)Screen.width / 2f * 1.68f, (float)Screen.height / 2f * 1.31f, coinIconSize, coinIconSize), goldCoin);
 			}
 			else
 			{
-				GUI.DrawTexture(new Rect(num22 + (float)Screen.width / 2f * 1.59f, (float)Screen.height / 2f * 1.27f, num24, num24), gemIcon);
+				GUI.DrawTexture(new Rect(iconOffsetX + (float)Screen.width / 2f * 1.59f, (float)Screen.height / 2f * 1.27f, gemIconSize, gemIconSize), gemIcon);
 			}
 		}
 		if (PlayerPrefs.GetInt("Upgrade3") != 5)
 		{
 			if (cost_shield_type[shield_prop] == 0)
 			{
-				GUI.DrawTexture(new Rect(num22 + (float)Screen.width / 2f * 1.68f, (float)Screen.height / 2f * 1.6f, num23, num23), goldCoin);
+				GUI.DrawTexture(new Rect(iconOffsetX + (float)Screen.width / 2f * 1.68f, (float)Screen.height / 2f * 1.6f, coinIconSize, coinIconSize), goldCoin);
 			}
 			else
 			{
-				GUI.DrawTexture(new Rect(num22 + (float)Screen.width / 2f * 1.59f, (float)Screen.height / 2f * 1.6f, num24, num24), gemIcon);
+				GUI.DrawTexture(new Rect(iconOffsetX + (float)Screen.width / 2f * 1.59f, (float)Screen.height / 2f * 1.6f, gemIconSize, gemIconSize), gemIcon);
 			}
 		}
 	}
@@ -749,52 +735,50 @@ public class upgradesSceneObject : MonoBehaviour
 			return;
 		}
 		// Car 1 costs 4000 coins, car 2 costs 10000 coins, car 3 costs 40 gems and car 4 costs 100
-		// gems. num2 selects the currency as in the upgrade buttons.
-		int num = 4000;
-		int num2 = 0;
+		// gems. currencyType selects the currency as in the upgrade buttons.
+		int price = 4000;
+		int currencyType = 0;
 		if (selectedCar == 1)
 		{
-			num = 4000;
-			num2 = 0;
+			price = 4000;
+			currencyType = 0;
 		}
 		if (selectedCar == 2)
 		{
-			num = 10000;
-			num2 = 0;
+			price = 10000;
+			currencyType = 0;
 		}
 		if (selectedCar == 3)
 		{
-			num = 40;
-			num2 = 1;
+			price = 40;
+			currencyType = 1;
 		}
 		if (selectedCar == 4)
 		{
-			num = 100;
-			num2 = 1;
+			price = 100;
+			currencyType = 1;
 		}
-		if (GUI.Button(new Rect((float)Screen.width * 0.3f, (float)Screen.height * 0.4f, (float)Screen.width * 0.35f, (float)loadingScript.blockHeight * 0.6f), "BUY " + num, buyButtonStyle))
+		if (GUI.Button(new Rect((float)Screen.width * 0.3f, (float)Screen.height * 0.4f, (float)Screen.width * 0.35f, (float)loadingScript.blockHeight * 0.6f), "BUY " + price, buyButtonStyle))
 		{
 			if (loadingScript.getPurchaseScreenStatus())
 			{
 				return;
 			}
-			GameObject gameObject = GameObject.FindGameObjectWithTag("gamesoundfx");
-			if (gameObject != null)
+			GameObject gamesoundsfx = GameObject.FindGameObjectWithTag("gamesoundfx");
+			if (gamesoundsfx != null)
 			{
-				gameSoundFXScript component = gameObject.GetComponent<gameSoundFXScript>();
-				component.playClickSound();
+				gamesoundsfx.GetComponent<gameSoundFXScript>().playClickSound();
 			}
-			int num3 = 0;
-			num3 = ((num2 != 0) ? loadingScript.getTotalGems() : loadingScript.getTotalGoldCoins());
-			if (num <= num3)
+			int funds = (currencyType != 0) ? loadingScript.getTotalGems() : loadingScript.getTotalGoldCoins();
+			if (price <= funds)
 			{
-				if (num2 == 0)
+				if (currencyType == 0)
 				{
-					loadingScript.deductFromTotalGoldCoins(num);
+					loadingScript.deductFromTotalGoldCoins(price);
 				}
 				else
 				{
-					loadingScript.deductFromTotalGems(num);
+					loadingScript.deductFromTotalGems(price);
 				}
 				// CarPurchased holds only the index of the last car bought. Ownership of each car
 				// is kept in its own CarPurchasedN flag.
@@ -825,7 +809,7 @@ public class upgradesSceneObject : MonoBehaviour
 				showInsufficientFundsStatus = true;
 			}
 		}
-		if (num2 == 0)
+		if (currencyType == 0)
 		{
 			GUI.DrawTexture(new Rect((float)Screen.width * 0.59f, (float)Screen.height * 0.415f, (float)Screen.width * 0.04f, (float)Screen.width * 0.04f), goldCoin);
 		}
@@ -854,11 +838,10 @@ public class upgradesSceneObject : MonoBehaviour
 			}
 			if (GUI.Button(new Rect((float)Screen.width * 0.5f - (float)Screen.width * 0.1f, (float)Screen.height * 0.5f, (float)Screen.width * 0.2f, (float)Screen.height * 0.08f), "OK", okButtonStyle))
 			{
-				GameObject gameObject = GameObject.FindGameObjectWithTag("gamesoundfx");
-				if (gameObject != null)
+				GameObject gamesoundsfx = GameObject.FindGameObjectWithTag("gamesoundfx");
+				if (gamesoundsfx != null)
 				{
-					gameSoundFXScript component = gameObject.GetComponent<gameSoundFXScript>();
-					component.playClickSound();
+					gamesoundsfx.GetComponent<gameSoundFXScript>().playClickSound();
 				}
 				showInsufficientFundsStatus = false;
 			}
@@ -869,11 +852,10 @@ public class upgradesSceneObject : MonoBehaviour
 			GUI.Label(new Rect(0f, (float)Screen.height * 0.33f, Screen.width, (float)Screen.height * 0.2f), "Car selected is not purchased.", errorMsgStyle);
 			if (GUI.Button(new Rect((float)Screen.width * 0.5f - (float)Screen.width * 0.1f, (float)Screen.height * 0.5f, (float)Screen.width * 0.2f, (float)Screen.height * 0.08f), "OK", okButtonStyle))
 			{
-				GameObject gameObject2 = GameObject.FindGameObjectWithTag("gamesoundfx");
-				if (gameObject2 != null)
+				GameObject gamesoundsfx = GameObject.FindGameObjectWithTag("gamesoundfx");
+				if (gamesoundsfx != null)
 				{
-					gameSoundFXScript component2 = gameObject2.GetComponent<gameSoundFXScript>();
-					component2.playClickSound();
+					gamesoundsfx.GetComponent<gameSoundFXScript>().playClickSound();
 				}
 				showcarNotEquippedStatus = false;
 			}
@@ -882,25 +864,25 @@ public class upgradesSceneObject : MonoBehaviour
 
 	private void drawDotsForCarSelection()
 	{
-		float num = 0f;
-		float num2 = 0f;
-		float num3 = 0f;
+		float camOffsetY = 0f;
+		float camOffsetZ = 0f;
+		float lookAtOffsetY = 0f;
 		// There are five dots at 0.9, 1.0, 1.1, 1.2 and 1.3 times width / 2.25, and the one for
 		// selectedCar uses selTexture.
-		float num4 = (float)loadingScript.blockWidth / 24f;
-		float num5 = (float)loadingScript.centeredHeight * 0.75f;
-		float num6 = (float)Screen.width / 2.25f;
+		float dotSize = (float)loadingScript.blockWidth / 24f;
+		float dotY = (float)loadingScript.centeredHeight * 0.75f;
+		float dotSpacing = (float)Screen.width / 2.25f;
 		if (selectedCar == 0)
 		{
-			GUI.DrawTexture(new Rect(num6 * 0.9f, num5, num4, num4), selTexture);
+			GUI.DrawTexture(new Rect(dotSpacing * 0.9f, dotY, dotSize, dotSize), selTexture);
 			// Selecting a car also switches the three stat bars to that car's row of defaultCar.
 			car1 = defaultCar[0, 0];
 			car2 = defaultCar[0, 1];
 			car3 = defaultCar[0, 2];
 			// The camera target is 1.5 units up and 6 units behind the car, and it looks at a
 			// point 7 units ahead and 5 units down.
-			_carPos = new Vector3(playerCar1.transform.position.x, 1.5f + num, playerCar1.transform.position.z - 6f + num2);
-			_lookatpos = new Vector3(playerCar1.transform.position.x, -5f + num3, playerCar1.transform.position.z + 7f);
+			_carPos = new Vector3(playerCar1.transform.position.x, 1.5f + camOffsetY, playerCar1.transform.position.z - 6f + camOffsetZ);
+			_lookatpos = new Vector3(playerCar1.transform.position.x, -5f + lookAtOffsetY, playerCar1.transform.position.z + 7f);
 			// Each call moves _newPos a fraction of the remaining distance from the current camera
 			// position toward the car. Repeating this every pass makes the camera ease in, and
 			// handleCamera applies the result in Update.
@@ -908,63 +890,63 @@ public class upgradesSceneObject : MonoBehaviour
 		}
 		else
 		{
-			GUI.DrawTexture(new Rect(num6 * 0.9f, num5, num4, num4), unselTexture);
+			GUI.DrawTexture(new Rect(dotSpacing * 0.9f, dotY, dotSize, dotSize), unselTexture);
 		}
 		if (selectedCar == 1)
 		{
-			GUI.DrawTexture(new Rect(num6 * 1f, num5, num4, num4), selTexture);
+			GUI.DrawTexture(new Rect(dotSpacing * 1f, dotY, dotSize, dotSize), selTexture);
 			car1 = defaultCar[1, 0];
 			car2 = defaultCar[1, 1];
 			car3 = defaultCar[1, 2];
-			_carPos = new Vector3(playerCar2.transform.position.x, 1.5f + num, playerCar2.transform.position.z - 6f + num2);
-			_lookatpos = new Vector3(playerCar2.transform.position.x, -5f + num3, playerCar2.transform.position.z + 7f);
+			_carPos = new Vector3(playerCar2.transform.position.x, 1.5f + camOffsetY, playerCar2.transform.position.z - 6f + camOffsetZ);
+			_lookatpos = new Vector3(playerCar2.transform.position.x, -5f + lookAtOffsetY, playerCar2.transform.position.z + 7f);
 			_newPos = Vector3.Slerp(loadingScript.menuCam.transform.position, _carPos, Time.deltaTime * 2f);
 		}
 		else
 		{
-			GUI.DrawTexture(new Rect(num6 * 1f, num5, num4, num4), unselTexture);
+			GUI.DrawTexture(new Rect(dotSpacing * 1f, dotY, dotSize, dotSize), unselTexture);
 		}
 		if (selectedCar == 2)
 		{
-			GUI.DrawTexture(new Rect(num6 * 1.1f, num5, num4, num4), selTexture);
+			GUI.DrawTexture(new Rect(dotSpacing * 1.1f, dotY, dotSize, dotSize), selTexture);
 			car1 = defaultCar[2, 0];
 			car2 = defaultCar[2, 1];
 			car3 = defaultCar[2, 2];
-			_carPos = new Vector3(playerCar3.transform.position.x, 1.5f + num, playerCar3.transform.position.z - 6f + num2);
-			_lookatpos = new Vector3(playerCar3.transform.position.x, -5f + num3, playerCar3.transform.position.z + 7f);
+			_carPos = new Vector3(playerCar3.transform.position.x, 1.5f + camOffsetY, playerCar3.transform.position.z - 6f + camOffsetZ);
+			_lookatpos = new Vector3(playerCar3.transform.position.x, -5f + lookAtOffsetY, playerCar3.transform.position.z + 7f);
 			_newPos = Vector3.Slerp(loadingScript.menuCam.transform.position, _carPos, Time.deltaTime * 2f);
 		}
 		else
 		{
-			GUI.DrawTexture(new Rect(num6 * 1.1f, num5, num4, num4), unselTexture);
+			GUI.DrawTexture(new Rect(dotSpacing * 1.1f, dotY, dotSize, dotSize), unselTexture);
 		}
 		if (selectedCar == 3)
 		{
-			GUI.DrawTexture(new Rect(num6 * 1.2f, num5, num4, num4), selTexture);
+			GUI.DrawTexture(new Rect(dotSpacing * 1.2f, dotY, dotSize, dotSize), selTexture);
 			car1 = defaultCar[3, 0];
 			car2 = defaultCar[3, 1];
 			car3 = defaultCar[3, 2];
-			_carPos = new Vector3(playerCar4.transform.position.x, 1.5f + num, playerCar4.transform.position.z - 6f + num2);
-			_lookatpos = new Vector3(playerCar4.transform.position.x, -5f + num3, playerCar4.transform.position.z + 7f);
+			_carPos = new Vector3(playerCar4.transform.position.x, 1.5f + camOffsetY, playerCar4.transform.position.z - 6f + camOffsetZ);
+			_lookatpos = new Vector3(playerCar4.transform.position.x, -5f + lookAtOffsetY, playerCar4.transform.position.z + 7f);
 			_newPos = Vector3.Slerp(loadingScript.menuCam.transform.position, _carPos, Time.deltaTime * 2f);
 		}
 		else
 		{
-			GUI.DrawTexture(new Rect(num6 * 1.2f, num5, num4, num4), unselTexture);
+			GUI.DrawTexture(new Rect(dotSpacing * 1.2f, dotY, dotSize, dotSize), unselTexture);
 		}
 		if (selectedCar == 4)
 		{
-			GUI.DrawTexture(new Rect(num6 * 1.3f, num5, num4, num4), selTexture);
+			GUI.DrawTexture(new Rect(dotSpacing * 1.3f, dotY, dotSize, dotSize), selTexture);
 			car1 = defaultCar[4, 0];
 			car2 = defaultCar[4, 1];
 			car3 = defaultCar[4, 2];
-			_carPos = new Vector3(playerCar5.transform.position.x, 1.5f + num, playerCar5.transform.position.z - 6f + num2);
-			_lookatpos = new Vector3(playerCar5.transform.position.x, -5f + num3, playerCar5.transform.position.z + 7f);
+			_carPos = new Vector3(playerCar5.transform.position.x, 1.5f + camOffsetY, playerCar5.transform.position.z - 6f + camOffsetZ);
+			_lookatpos = new Vector3(playerCar5.transform.position.x, -5f + lookAtOffsetY, playerCar5.transform.position.z + 7f);
 			_newPos = Vector3.Slerp(loadingScript.menuCam.transform.position, _carPos, Time.deltaTime * 2f);
 		}
 		else
 		{
-			GUI.DrawTexture(new Rect(num6 * 1.3f, num5, num4, num4), unselTexture);
+			GUI.DrawTexture(new Rect(dotSpacing * 1.3f, dotY, dotSize, dotSize), unselTexture);
 		}
 	}
 
@@ -972,17 +954,16 @@ public class upgradesSceneObject : MonoBehaviour
 	{
 		if (GUI.Button(new Rect((float)Screen.width / 2f - (float)loadingScript.blockWidth / 1.3f, (float)Screen.height * 0.89f, (float)loadingScript.blockWidth * 1.6f, (float)loadingScript.blockHeight * 1.1f), "Race  1", loadingScript.style))
 		{
-			GameObject gameObject = GameObject.FindGameObjectWithTag("gamesoundfx");
-			if (gameObject != null)
+			GameObject gamesoundsfx = GameObject.FindGameObjectWithTag("gamesoundfx");
+			if (gamesoundsfx != null)
 			{
-				gameSoundFXScript component = gameObject.GetComponent<gameSoundFXScript>();
-				component.playClickSound();
+				gamesoundsfx.GetComponent<gameSoundFXScript>().playClickSound();
 			}
 			// The race starts only when checkForFuelCount returns false; otherwise the click only
 			// plays the sound and logs the event.
-			bool flag = loadingScript.checkForFuelCount();
+			bool notEnoughFuel = loadingScript.checkForFuelCount();
 			loadingScript.setFlurryEvent("RACE_STARTED");
-			if (!flag)
+			if (!notEnoughFuel)
 			{
 				// Car 0 is always available, and the other cars need their CarPurchasedN flag.
 				// Each branch stores that car's property values in PlayerPrefs before the scene
@@ -1110,11 +1091,11 @@ public class upgradesSceneObject : MonoBehaviour
 			// The green "(+N sec)" shows what the next purchase adds. Magnet level 2 shows 16 sec
 			// and +10 (26 - 16). The level + 1 lookup stays in range because this branch only runs
 			// below level 5.
-			float num = getMagnetPropTime(magnet_prop + 1) - getMagnetPropTime(magnet_prop);
+			float magnetTimeGain = getMagnetPropTime(magnet_prop + 1) - getMagnetPropTime(magnet_prop);
 			descStyle.normal.textColor = Color.white;
 			GUI.Label(new Rect((float)Screen.width * 0.12f, (float)Screen.height * 0.52f, (float)Screen.width * 0.9f, (float)Screen.height * 0.1f), "Duration " + getMagnetPropTime(magnet_prop) + " sec ", descStyle);
 			descStyle.normal.textColor = Color.green;
-			GUI.Label(new Rect((float)Screen.width * 0.48f, (float)Screen.height * 0.52f, (float)Screen.width * 0.9f, (float)Screen.height * 0.1f), "(+" + num + "sec)", descStyle);
+			GUI.Label(new Rect((float)Screen.width * 0.48f, (float)Screen.height * 0.52f, (float)Screen.width * 0.9f, (float)Screen.height * 0.1f), "(+" + magnetTimeGain + "sec)", descStyle);
 			descStyle.normal.textColor = Color.white;
 		}
 		else
@@ -1124,11 +1105,11 @@ public class upgradesSceneObject : MonoBehaviour
 		}
 		if (PlayerPrefs.GetInt("Upgrade2") != 5)
 		{
-			float num2 = getFrenzyPropTime(frenzytime_prop + 1) - getFrenzyPropTime(frenzytime_prop);
+			float frenzyTimeGain = getFrenzyPropTime(frenzytime_prop + 1) - getFrenzyPropTime(frenzytime_prop);
 			descStyle.normal.textColor = Color.white;
 			GUI.Label(new Rect((float)Screen.width * 0.12f, (float)Screen.height * 0.665f, (float)Screen.width * 0.9f, (float)Screen.height * 0.1f), "Duration  " + getFrenzyPropTime(frenzytime_prop) + " sec ", descStyle);
 			descStyle.normal.textColor = Color.green;
-			GUI.Label(new Rect((float)Screen.width * 0.48f, (float)Screen.height * 0.665f, (float)Screen.width * 0.9f, (float)Screen.height * 0.1f), "(+" + num2 + "sec)", descStyle);
+			GUI.Label(new Rect((float)Screen.width * 0.48f, (float)Screen.height * 0.665f, (float)Screen.width * 0.9f, (float)Screen.height * 0.1f), "(+" + frenzyTimeGain + "sec)", descStyle);
 			descStyle.normal.textColor = Color.white;
 		}
 		else
@@ -1137,11 +1118,11 @@ public class upgradesSceneObject : MonoBehaviour
 		}
 		if (PlayerPrefs.GetInt("Upgrade3") != 5)
 		{
-			float num3 = getShieldPropTime(shield_prop + 1) - getShieldPropTime(shield_prop);
+			float shieldTimeGain = getShieldPropTime(shield_prop + 1) - getShieldPropTime(shield_prop);
 			descStyle.normal.textColor = Color.white;
 			GUI.Label(new Rect((float)Screen.width * 0.12f, (float)Screen.height * 0.81f, (float)Screen.width * 0.9f, (float)Screen.height * 0.1f), "Duration  " + getShieldPropTime(shield_prop) + " sec ", descStyle);
 			descStyle.normal.textColor = Color.green;
-			GUI.Label(new Rect((float)Screen.width * 0.48f, (float)Screen.height * 0.81f, (float)Screen.width * 0.9f, (float)Screen.height * 0.1f), "(+" + num3 + "sec)", descStyle);
+			GUI.Label(new Rect((float)Screen.width * 0.48f, (float)Screen.height * 0.81f, (float)Screen.width * 0.9f, (float)Screen.height * 0.1f), "(+" + shieldTimeGain + "sec)", descStyle);
 			descStyle.normal.textColor = Color.white;
 		}
 		else
@@ -1154,14 +1135,14 @@ public class upgradesSceneObject : MonoBehaviour
 	{
 		// The scale factors make the panel rectangle equal to the screen size at any resolution;
 		// for example, 1080 * (width / 1080) = width.
-		float num = (float)Screen.width / 1080f;
-		float num2 = (float)Screen.height / 1920f;
+		float scaleX = (float)Screen.width / 1080f;
+		float scaleY = (float)Screen.height / 1920f;
 		handleSwipeInput();
 		drawProgressBars();
 		GUI.Box(new Rect((float)Screen.width * 0.05f, (float)Screen.height * 0.25f, (float)Screen.width * 0.27f, (float)Screen.height * 0.08f), string.Empty, carStatsPanelStyle);
 		// IMGUI draws in call order. The full-screen panel covers the progress bars and stats box
 		// drawn before it, and the error popups drawn last sit on top of everything.
-		GUI.DrawTexture(new Rect(0f, 0f, 1080f * num, 1920f * num2), upgradePanel);
+		GUI.DrawTexture(new Rect(0f, 0f, 1080f * scaleX, 1920f * scaleY), upgradePanel);
 		drawBuyButtonForUpgrades();
 		drawDotsForCarSelection();
 		// selected is set only after drawBuyButtonForUpgrades has run, so the first OnGUI pass
