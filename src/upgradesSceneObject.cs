@@ -234,8 +234,8 @@ public class upgradesSceneObject : MonoBehaviour
 		setupUpgradeTimeValues();
 		// _progressX is the full bar width, 1.7 times centeredWidth, and every meter is measured
 		// in fifths of it. For example, centeredWidth 500 gives 850.
-		_progressX = Mathf.RoundToInt((float)loadingScript.centeredWidth * 1.7f);
-		_progressY = Mathf.RoundToInt((float)loadingScript.centeredHeight * 0.1f);
+		_progressX = Mathf.RoundToInt(loadingScript.centeredWidth * 1.7f);
+		_progressY = Mathf.RoundToInt(loadingScript.centeredHeight * 0.1f);
 		// There is one row per car, indexed by selectedCar, and three stat bar widths per row as
 		// fractions of _progressX. With _progressX = 850, row 1 gives Round(850 / 2.5) = 340 for
 		// each bar, and row 2 gives 850, 680, 680.
@@ -243,18 +243,18 @@ public class upgradesSceneObject : MonoBehaviour
 		defaultCar[0, 0] = _progressX / 5;
 		defaultCar[0, 1] = _progressX / 5;
 		defaultCar[0, 2] = _progressX / 5;
-		defaultCar[1, 0] = Mathf.RoundToInt((float)_progressX / 2.5f);
-		defaultCar[1, 1] = Mathf.RoundToInt((float)_progressX / 2.5f);
-		defaultCar[1, 2] = Mathf.RoundToInt((float)_progressX / 2.5f);
+		defaultCar[1, 0] = Mathf.RoundToInt(_progressX / 2.5f);
+		defaultCar[1, 1] = Mathf.RoundToInt(_progressX / 2.5f);
+		defaultCar[1, 2] = Mathf.RoundToInt(_progressX / 2.5f);
 		defaultCar[2, 0] = _progressX / 1;
-		defaultCar[2, 1] = Mathf.RoundToInt((float)_progressX / 1.25f);
-		defaultCar[2, 2] = Mathf.RoundToInt((float)_progressX / 1.25f);
+		defaultCar[2, 1] = Mathf.RoundToInt(_progressX / 1.25f);
+		defaultCar[2, 2] = Mathf.RoundToInt(_progressX / 1.25f);
 		defaultCar[3, 0] = _progressX / 1;
-		defaultCar[3, 1] = Mathf.RoundToInt((float)_progressX / 1f);
-		defaultCar[3, 2] = Mathf.RoundToInt((float)_progressX / 1.25f);
+		defaultCar[3, 1] = Mathf.RoundToInt(_progressX / 1f);
+		defaultCar[3, 2] = Mathf.RoundToInt(_progressX / 1.25f);
 		defaultCar[4, 0] = _progressX / 1;
-		defaultCar[4, 1] = Mathf.RoundToInt((float)_progressX / 1f);
-		defaultCar[4, 2] = Mathf.RoundToInt((float)_progressX / 1f);
+		defaultCar[4, 1] = Mathf.RoundToInt(_progressX / 1f);
+		defaultCar[4, 2] = Mathf.RoundToInt(_progressX / 1f);
 		car1 = defaultCar[0, 0];
 		car2 = defaultCar[0, 1];
 		car3 = defaultCar[0, 2];
@@ -367,13 +367,13 @@ public class upgradesSceneObject : MonoBehaviour
 		// degrees. The camera offsets in drawDotsForCarSelection assume this layout.
 		playerCar1.transform.position = new Vector3(0f, 0f, loadingScript.menuCam.transform.position.z + 10f);
 		playerCar1.transform.Rotate(new Vector3(0f, 45f, 0f));
-		playerCar2.transform.position = new Vector3(0f, 0f - 0f, loadingScript.menuCam.transform.position.z + 20f);
+		playerCar2.transform.position = new Vector3(0f, 0f, loadingScript.menuCam.transform.position.z + 20f);
 		playerCar2.transform.Rotate(new Vector3(0f, 45f, 0f));
-		playerCar3.transform.position = new Vector3(0f, 0f - 0f, loadingScript.menuCam.transform.position.z + 30f);
+		playerCar3.transform.position = new Vector3(0f, 0f, loadingScript.menuCam.transform.position.z + 30f);
 		playerCar3.transform.Rotate(new Vector3(0f, 45f, 0f));
-		playerCar4.transform.position = new Vector3(0f, 0f - 0f, loadingScript.menuCam.transform.position.z + 40f);
+		playerCar4.transform.position = new Vector3(0f, 0f, loadingScript.menuCam.transform.position.z + 40f);
 		playerCar4.transform.Rotate(new Vector3(0f, 45f, 0f));
-		playerCar5.transform.position = new Vector3(0f, 0f - 0f, loadingScript.menuCam.transform.position.z + 50f);
+		playerCar5.transform.position = new Vector3(0f, 0f, loadingScript.menuCam.transform.position.z + 50f);
 		playerCar5.transform.Rotate(new Vector3(0f, 45f, 0f));
 		Vector3 lookAtPos = new Vector3(playerCar1.transform.position.x, -3f, playerCar1.transform.position.z);
 		loadingScript.menuCam.GetComponent<moveforward>().setLookAtPos(lookAtPos);
@@ -414,11 +414,11 @@ public class upgradesSceneObject : MonoBehaviour
 			// firstPos.x minus the release x is at most -50 when the finger moved right by 50 px
 			// or more, which selects the previous car. A move of 50 px or more to the left gives 1
 			// and selects the next car. Shorter drags leave swipeDirection at 0, set on the press.
-			if (firstPos.x - Input.mousePosition.x <= (float)(-swipeRange))
+			if (firstPos.x - Input.mousePosition.x <= -swipeRange)
 			{
 				swipeDirection = -1;
 			}
-			if (firstPos.x - Input.mousePosition.x >= (float)swipeRange)
+			if (firstPos.x - Input.mousePosition.x >= swipeRange)
 			{
 				swipeDirection = 1;
 			}
@@ -429,7 +429,7 @@ public class upgradesSceneObject : MonoBehaviour
 		// screen height. Input.mousePosition counts y from the bottom, so this is the upper band
 		// of the screen. Resetting swipeDirection to 0 below keeps a second pass in the same frame
 		// from stepping again.
-		if ((swipeDirection != 1 && swipeDirection != -1) || ((!(firstPos.y >= (float)Screen.height * 0.65f) || !(firstPos.y <= (float)Screen.height * 0.95f)) && (!(Input.mousePosition.y >= (float)Screen.height * 0.65f) || !(Input.mousePosition.y <= (float)Screen.height * 0.95f))) || mouseDownStatus || !doOnceChangeCar)
+		if ((swipeDirection != 1 && swipeDirection != -1) || ((!(firstPos.y >= Screen.height * 0.65f) || !(firstPos.y <= Screen.height * 0.95f)) && (!(Input.mousePosition.y >= Screen.height * 0.65f) || !(Input.mousePosition.y <= Screen.height * 0.95f))) || mouseDownStatus || !doOnceChangeCar)
 		{
 			return;
 		}
@@ -466,10 +466,10 @@ public class upgradesSceneObject : MonoBehaviour
 	{
 		// All three meters share one x position and width, and only the row height differs.
 		// upgrade1..3 set the filled length.
-		int barX = loadingScript.centeredWidth - Mathf.RoundToInt((float)loadingScript.centeredWidth * 0.67f);
-		loadingScript.drawProgressBar(barX, loadingScript.centeredHeight - loadingScript.blockHeight + Mathf.RoundToInt((float)loadingScript.blockHeight * 1.38f), _progressX, _progressY, _progressX, upgrade1, 5, 2, 2);
-		loadingScript.drawProgressBar(barX, loadingScript.centeredHeight + loadingScript.blockHeight + Mathf.RoundToInt((float)loadingScript.blockHeight * 1.21f), _progressX, _progressY, _progressX, upgrade2, 5, 2, 2);
-		loadingScript.drawProgressBar(barX, loadingScript.centeredHeight + loadingScript.blockHeight + Mathf.RoundToInt((float)loadingScript.blockHeight * 2.9f), _progressX, _progressY, _progressX, upgrade3, 5, 2, 2);
+		int barX = loadingScript.centeredWidth - Mathf.RoundToInt(loadingScript.centeredWidth * 0.67f);
+		loadingScript.drawProgressBar(barX, loadingScript.centeredHeight - loadingScript.blockHeight + Mathf.RoundToInt(loadingScript.blockHeight * 1.38f), _progressX, _progressY, _progressX, upgrade1, 5, 2, 2);
+		loadingScript.drawProgressBar(barX, loadingScript.centeredHeight + loadingScript.blockHeight + Mathf.RoundToInt(loadingScript.blockHeight * 1.21f), _progressX, _progressY, _progressX, upgrade2, 5, 2, 2);
+		loadingScript.drawProgressBar(barX, loadingScript.centeredHeight + loadingScript.blockHeight + Mathf.RoundToInt(loadingScript.blockHeight * 2.9f), _progressX, _progressY, _progressX, upgrade3, 5, 2, 2);
 	}
 
 	private void drawBuyButtonForUpgrades()
@@ -478,10 +478,10 @@ public class upgradesSceneObject : MonoBehaviour
 		{
 			return;
 		}
-		float buttonX = (float)Screen.width / 2f * 1.36f;
-		float magnetButtonY = (float)Screen.height / 2f * 0.99f;
-		float buttonWidth = (float)loadingScript.blockWidth * 0.67f;
-		float buttonHeight = (float)loadingScript.blockHeight * 0.6f;
+		float buttonX = Screen.width / 2f * 1.36f;
+		float magnetButtonY = Screen.height / 2f * 0.99f;
+		float buttonWidth = loadingScript.blockWidth * 0.67f;
+		float buttonHeight = loadingScript.blockHeight * 0.6f;
 		// The button is hidden while the stored level is 5. That keeps magnet_prop within 0..4
 		// here, the valid range of the five-entry cost arrays. The stored value and the field stay
 		// equal because every purchase writes the field back at once.
@@ -559,7 +559,7 @@ public class upgradesSceneObject : MonoBehaviour
 				showInsufficientFundsStatus = true;
 			}
 		}
-		float frenzyButtonY = (float)Screen.height / 2f * 1.29f;
+		float frenzyButtonY = Screen.height / 2f * 1.29f;
 		if (PlayerPrefs.GetInt("Upgrade2") != 5 && GUI.Button(new Rect(buttonX, frenzyButtonY, buttonWidth, buttonHeight), string.Empty + cost_multiplier[frenzytime_prop], buyButtonStyle))
 		{
 			if (loadingScript.getPurchaseScreenStatus())
@@ -620,7 +620,7 @@ public class upgradesSceneObject : MonoBehaviour
 				showInsufficientFundsStatus = true;
 			}
 		}
-		float shieldButtonY = (float)Screen.height / 2f * 1.58f;
+		float shieldButtonY = Screen.height / 2f * 1.58f;
 		if (PlayerPrefs.GetInt("Upgrade3") != 5 && GUI.Button(new Rect(buttonX, shieldButtonY, buttonWidth, buttonHeight), string.Empty + cost_shield[shield_prop], buyButtonStyle))
 		{
 			if (loadingScript.getPurchaseScreenStatus())
@@ -682,39 +682,39 @@ public class upgradesSceneObject : MonoBehaviour
 			}
 		}
 		float iconOffsetX = 0f;
-		float coinIconSize = (float)Screen.width * 0.05f;
-		float gemIconSize = (float)Screen.width * 0.1f;
+		float coinIconSize = Screen.width * 0.05f;
+		float gemIconSize = Screen.width * 0.1f;
 		if (PlayerPrefs.GetInt("Upgrade1") != 5)
 		{
 			if (cost_magnet_type[magnet_prop] == 0)
 			{
-				GUI.DrawTexture(new Rect(iconOffsetX + (float)Screen.width / 2f * 1.68f, (float)Screen.height / 2f * 1.01f, coinIconSize, coinIconSize), goldCoin);
+				GUI.DrawTexture(new Rect(iconOffsetX + Screen.width / 2f * 1.68f, Screen.height / 2f * 1.01f, coinIconSize, coinIconSize), goldCoin);
 			}
 			else
 			{
-				GUI.DrawTexture(new Rect(iconOffsetX + (float)Screen.width / 2f * 1.59f, (float)Screen.height / 2f * 1.01f, gemIconSize, gemIconSize), gemIcon);
+				GUI.DrawTexture(new Rect(iconOffsetX + Screen.width / 2f * 1.59f, Screen.height / 2f * 1.01f, gemIconSize, gemIconSize), gemIcon);
 			}
 		}
 		if (PlayerPrefs.GetInt("Upgrade2") != 5)
 		{
 			if (cost_multiplier_type[frenzytime_prop] == 0)
 			{
-				GUI.DrawTexture(new Rect(iconOffsetX + (float)Screen.width / 2f * 1.68f, (float)Screen.height / 2f * 1.31f, coinIconSize, coinIconSize), goldCoin);
+				GUI.DrawTexture(new Rect(iconOffsetX + Screen.width / 2f * 1.68f, Screen.height / 2f * 1.31f, coinIconSize, coinIconSize), goldCoin);
 			}
 			else
 			{
-				GUI.DrawTexture(new Rect(iconOffsetX + (float)Screen.width / 2f * 1.59f, (float)Screen.height / 2f * 1.27f, gemIconSize, gemIconSize), gemIcon);
+				GUI.DrawTexture(new Rect(iconOffsetX + Screen.width / 2f * 1.59f, Screen.height / 2f * 1.27f, gemIconSize, gemIconSize), gemIcon);
 			}
 		}
 		if (PlayerPrefs.GetInt("Upgrade3") != 5)
 		{
 			if (cost_shield_type[shield_prop] == 0)
 			{
-				GUI.DrawTexture(new Rect(iconOffsetX + (float)Screen.width / 2f * 1.68f, (float)Screen.height / 2f * 1.6f, coinIconSize, coinIconSize), goldCoin);
+				GUI.DrawTexture(new Rect(iconOffsetX + Screen.width / 2f * 1.68f, Screen.height / 2f * 1.6f, coinIconSize, coinIconSize), goldCoin);
 			}
 			else
 			{
-				GUI.DrawTexture(new Rect(iconOffsetX + (float)Screen.width / 2f * 1.59f, (float)Screen.height / 2f * 1.6f, gemIconSize, gemIconSize), gemIcon);
+				GUI.DrawTexture(new Rect(iconOffsetX + Screen.width / 2f * 1.59f, Screen.height / 2f * 1.6f, gemIconSize, gemIconSize), gemIcon);
 			}
 		}
 	}
@@ -758,7 +758,7 @@ public class upgradesSceneObject : MonoBehaviour
 			price = 100;
 			currencyType = 1;
 		}
-		if (GUI.Button(new Rect((float)Screen.width * 0.3f, (float)Screen.height * 0.4f, (float)Screen.width * 0.35f, (float)loadingScript.blockHeight * 0.6f), "BUY " + price, buyButtonStyle))
+		if (GUI.Button(new Rect(Screen.width * 0.3f, Screen.height * 0.4f, Screen.width * 0.35f, loadingScript.blockHeight * 0.6f), "BUY " + price, buyButtonStyle))
 		{
 			if (loadingScript.getPurchaseScreenStatus())
 			{
@@ -811,23 +811,23 @@ public class upgradesSceneObject : MonoBehaviour
 		}
 		if (currencyType == 0)
 		{
-			GUI.DrawTexture(new Rect((float)Screen.width * 0.59f, (float)Screen.height * 0.415f, (float)Screen.width * 0.04f, (float)Screen.width * 0.04f), goldCoin);
+			GUI.DrawTexture(new Rect(Screen.width * 0.59f, Screen.height * 0.415f, Screen.width * 0.04f, Screen.width * 0.04f), goldCoin);
 		}
 		else
 		{
-			GUI.DrawTexture(new Rect((float)Screen.width * 0.555f, (float)Screen.height * 0.395f, (float)Screen.width * 0.107f, (float)Screen.width * 0.107f), gemIcon);
+			GUI.DrawTexture(new Rect(Screen.width * 0.555f, Screen.height * 0.395f, Screen.width * 0.107f, Screen.width * 0.107f), gemIcon);
 		}
-		GUI.DrawTexture(new Rect((float)Screen.width * 0.42f, (float)Screen.height * 0.22f, (float)Screen.width * 0.15f, (float)Screen.width * 0.15f), lockIcon);
+		GUI.DrawTexture(new Rect(Screen.width * 0.42f, Screen.height * 0.22f, Screen.width * 0.15f, Screen.width * 0.15f), lockIcon);
 	}
 
 	private void drawErrorMsgs()
 	{
 		if (showInsufficientFundsStatus)
 		{
-			GUI.Box(new Rect(0f, (float)Screen.height * 0.4f, Screen.width, (float)Screen.height * 0.2f), string.Empty, errorMsgBGStyle);
+			GUI.Box(new Rect(0f, Screen.height * 0.4f, Screen.width, Screen.height * 0.2f), string.Empty, errorMsgBGStyle);
 			// The popup stays up until OK or Escape clears the flag, and further failed purchases
 			// do not reopen it while it is shown.
-			GUI.Label(new Rect(0f, (float)Screen.height * 0.33f, Screen.width, (float)Screen.height * 0.2f), "Not enough funds to purchase this item.", errorMsgStyle);
+			GUI.Label(new Rect(0f, Screen.height * 0.33f, Screen.width, Screen.height * 0.2f), "Not enough funds to purchase this item.", errorMsgStyle);
 			if (Input.GetKeyUp(KeyCode.Escape))
 			{
 				showInsufficientFundsStatus = false;
@@ -836,7 +836,7 @@ public class upgradesSceneObject : MonoBehaviour
 			{
 				showInsufficientFundsStatus = false;
 			}
-			if (GUI.Button(new Rect((float)Screen.width * 0.5f - (float)Screen.width * 0.1f, (float)Screen.height * 0.5f, (float)Screen.width * 0.2f, (float)Screen.height * 0.08f), "OK", okButtonStyle))
+			if (GUI.Button(new Rect(Screen.width * 0.5f - Screen.width * 0.1f, Screen.height * 0.5f, Screen.width * 0.2f, Screen.height * 0.08f), "OK", okButtonStyle))
 			{
 				GameObject gamesoundsfx = GameObject.FindGameObjectWithTag("gamesoundfx");
 				if (gamesoundsfx != null)
@@ -848,9 +848,9 @@ public class upgradesSceneObject : MonoBehaviour
 		}
 		if (showcarNotEquippedStatus)
 		{
-			GUI.Box(new Rect(0f, (float)Screen.height * 0.4f, Screen.width, (float)Screen.height * 0.2f), string.Empty, errorMsgBGStyle);
-			GUI.Label(new Rect(0f, (float)Screen.height * 0.33f, Screen.width, (float)Screen.height * 0.2f), "Car selected is not purchased.", errorMsgStyle);
-			if (GUI.Button(new Rect((float)Screen.width * 0.5f - (float)Screen.width * 0.1f, (float)Screen.height * 0.5f, (float)Screen.width * 0.2f, (float)Screen.height * 0.08f), "OK", okButtonStyle))
+			GUI.Box(new Rect(0f, Screen.height * 0.4f, Screen.width, Screen.height * 0.2f), string.Empty, errorMsgBGStyle);
+			GUI.Label(new Rect(0f, Screen.height * 0.33f, Screen.width, Screen.height * 0.2f), "Car selected is not purchased.", errorMsgStyle);
+			if (GUI.Button(new Rect(Screen.width * 0.5f - Screen.width * 0.1f, Screen.height * 0.5f, Screen.width * 0.2f, Screen.height * 0.08f), "OK", okButtonStyle))
 			{
 				GameObject gamesoundsfx = GameObject.FindGameObjectWithTag("gamesoundfx");
 				if (gamesoundsfx != null)
@@ -869,9 +869,9 @@ public class upgradesSceneObject : MonoBehaviour
 		float lookAtOffsetY = 0f;
 		// There are five dots at 0.9, 1.0, 1.1, 1.2 and 1.3 times width / 2.25, and the one for
 		// selectedCar uses selTexture.
-		float dotSize = (float)loadingScript.blockWidth / 24f;
-		float dotY = (float)loadingScript.centeredHeight * 0.75f;
-		float dotSpacing = (float)Screen.width / 2.25f;
+		float dotSize = loadingScript.blockWidth / 24f;
+		float dotY = loadingScript.centeredHeight * 0.75f;
+		float dotSpacing = Screen.width / 2.25f;
 		if (selectedCar == 0)
 		{
 			GUI.DrawTexture(new Rect(dotSpacing * 0.9f, dotY, dotSize, dotSize), selTexture);
@@ -952,7 +952,7 @@ public class upgradesSceneObject : MonoBehaviour
 
 	private void handleRaceButton()
 	{
-		if (GUI.Button(new Rect((float)Screen.width / 2f - (float)loadingScript.blockWidth / 1.3f, (float)Screen.height * 0.89f, (float)loadingScript.blockWidth * 1.6f, (float)loadingScript.blockHeight * 1.1f), "Race  1", loadingScript.style))
+		if (GUI.Button(new Rect(Screen.width / 2f - loadingScript.blockWidth / 1.3f, Screen.height * 0.89f, loadingScript.blockWidth * 1.6f, loadingScript.blockHeight * 1.1f), "Race  1", loadingScript.style))
 		{
 			GameObject gamesoundsfx = GameObject.FindGameObjectWithTag("gamesoundfx");
 			if (gamesoundsfx != null)
@@ -1026,7 +1026,7 @@ public class upgradesSceneObject : MonoBehaviour
 			}
 		}
 		// The fuel icon is drawn on every pass whether or not the race button was pressed.
-		GUI.DrawTexture(new Rect((float)Screen.width * 0.66f, (float)Screen.height * 0.905f, (float)Screen.width * 0.1f, (float)Screen.width * 0.1f), fuelIcon);
+		GUI.DrawTexture(new Rect(Screen.width * 0.66f, Screen.height * 0.905f, Screen.width * 0.1f, Screen.width * 0.1f), fuelIcon);
 	}
 
 	private void handleCamera()
@@ -1054,33 +1054,33 @@ public class upgradesSceneObject : MonoBehaviour
 		// These stat labels are fixed text per car and do not read the stored car property values.
 		if (selectedCar == 0)
 		{
-			GUI.Label(new Rect((float)Screen.width * 0.1f, (float)Screen.height * 0.25f, (float)Screen.width * 0.5f, (float)Screen.height * 0.2f), "Speed      120", carStatsStyle);
-			GUI.Label(new Rect((float)Screen.width * 0.1f, (float)Screen.height * 0.27f, (float)Screen.width * 0.5f, (float)Screen.height * 0.2f), "Health      3", carStatsStyle);
-			GUI.Label(new Rect((float)Screen.width * 0.1f, (float)Screen.height * 0.29f, (float)Screen.width * 0.5f, (float)Screen.height * 0.2f), "Frenzy    1X", carStatsStyle);
+			GUI.Label(new Rect(Screen.width * 0.1f, Screen.height * 0.25f, Screen.width * 0.5f, Screen.height * 0.2f), "Speed      120", carStatsStyle);
+			GUI.Label(new Rect(Screen.width * 0.1f, Screen.height * 0.27f, Screen.width * 0.5f, Screen.height * 0.2f), "Health      3", carStatsStyle);
+			GUI.Label(new Rect(Screen.width * 0.1f, Screen.height * 0.29f, Screen.width * 0.5f, Screen.height * 0.2f), "Frenzy    1X", carStatsStyle);
 		}
 		if (selectedCar == 1)
 		{
-			GUI.Label(new Rect((float)Screen.width * 0.1f, (float)Screen.height * 0.25f, (float)Screen.width * 0.5f, (float)Screen.height * 0.2f), "Speed      130", carStatsStyle);
-			GUI.Label(new Rect((float)Screen.width * 0.1f, (float)Screen.height * 0.27f, (float)Screen.width * 0.5f, (float)Screen.height * 0.2f), "Health       4", carStatsStyle);
-			GUI.Label(new Rect((float)Screen.width * 0.1f, (float)Screen.height * 0.29f, (float)Screen.width * 0.5f, (float)Screen.height * 0.2f), "Frenzy     2X", carStatsStyle);
+			GUI.Label(new Rect(Screen.width * 0.1f, Screen.height * 0.25f, Screen.width * 0.5f, Screen.height * 0.2f), "Speed      130", carStatsStyle);
+			GUI.Label(new Rect(Screen.width * 0.1f, Screen.height * 0.27f, Screen.width * 0.5f, Screen.height * 0.2f), "Health       4", carStatsStyle);
+			GUI.Label(new Rect(Screen.width * 0.1f, Screen.height * 0.29f, Screen.width * 0.5f, Screen.height * 0.2f), "Frenzy     2X", carStatsStyle);
 		}
 		if (selectedCar == 2)
 		{
-			GUI.Label(new Rect((float)Screen.width * 0.1f, (float)Screen.height * 0.25f, (float)Screen.width * 0.5f, (float)Screen.height * 0.2f), "Speed      140", carStatsStyle);
-			GUI.Label(new Rect((float)Screen.width * 0.1f, (float)Screen.height * 0.27f, (float)Screen.width * 0.5f, (float)Screen.height * 0.2f), "Health      5", carStatsStyle);
-			GUI.Label(new Rect((float)Screen.width * 0.1f, (float)Screen.height * 0.29f, (float)Screen.width * 0.5f, (float)Screen.height * 0.2f), "Frenzy     3X", carStatsStyle);
+			GUI.Label(new Rect(Screen.width * 0.1f, Screen.height * 0.25f, Screen.width * 0.5f, Screen.height * 0.2f), "Speed      140", carStatsStyle);
+			GUI.Label(new Rect(Screen.width * 0.1f, Screen.height * 0.27f, Screen.width * 0.5f, Screen.height * 0.2f), "Health      5", carStatsStyle);
+			GUI.Label(new Rect(Screen.width * 0.1f, Screen.height * 0.29f, Screen.width * 0.5f, Screen.height * 0.2f), "Frenzy     3X", carStatsStyle);
 		}
 		if (selectedCar == 3)
 		{
-			GUI.Label(new Rect((float)Screen.width * 0.1f, (float)Screen.height * 0.25f, (float)Screen.width * 0.5f, (float)Screen.height * 0.2f), "Speed      160", carStatsStyle);
-			GUI.Label(new Rect((float)Screen.width * 0.1f, (float)Screen.height * 0.27f, (float)Screen.width * 0.5f, (float)Screen.height * 0.2f), "Health      6", carStatsStyle);
-			GUI.Label(new Rect((float)Screen.width * 0.1f, (float)Screen.height * 0.29f, (float)Screen.width * 0.5f, (float)Screen.height * 0.2f), "Frenzy    4X", carStatsStyle);
+			GUI.Label(new Rect(Screen.width * 0.1f, Screen.height * 0.25f, Screen.width * 0.5f, Screen.height * 0.2f), "Speed      160", carStatsStyle);
+			GUI.Label(new Rect(Screen.width * 0.1f, Screen.height * 0.27f, Screen.width * 0.5f, Screen.height * 0.2f), "Health      6", carStatsStyle);
+			GUI.Label(new Rect(Screen.width * 0.1f, Screen.height * 0.29f, Screen.width * 0.5f, Screen.height * 0.2f), "Frenzy    4X", carStatsStyle);
 		}
 		if (selectedCar == 4)
 		{
-			GUI.Label(new Rect((float)Screen.width * 0.1f, (float)Screen.height * 0.25f, (float)Screen.width * 0.5f, (float)Screen.height * 0.2f), "Speed      140", carStatsStyle);
-			GUI.Label(new Rect((float)Screen.width * 0.1f, (float)Screen.height * 0.27f, (float)Screen.width * 0.5f, (float)Screen.height * 0.2f), "Health     10", carStatsStyle);
-			GUI.Label(new Rect((float)Screen.width * 0.1f, (float)Screen.height * 0.29f, (float)Screen.width * 0.5f, (float)Screen.height * 0.2f), "Frenzy    5X", carStatsStyle);
+			GUI.Label(new Rect(Screen.width * 0.1f, Screen.height * 0.25f, Screen.width * 0.5f, Screen.height * 0.2f), "Speed      140", carStatsStyle);
+			GUI.Label(new Rect(Screen.width * 0.1f, Screen.height * 0.27f, Screen.width * 0.5f, Screen.height * 0.2f), "Health     10", carStatsStyle);
+			GUI.Label(new Rect(Screen.width * 0.1f, Screen.height * 0.29f, Screen.width * 0.5f, Screen.height * 0.2f), "Frenzy    5X", carStatsStyle);
 		}
 	}
 
@@ -1093,41 +1093,41 @@ public class upgradesSceneObject : MonoBehaviour
 			// below level 5.
 			float magnetTimeGain = getMagnetPropTime(magnet_prop + 1) - getMagnetPropTime(magnet_prop);
 			descStyle.normal.textColor = Color.white;
-			GUI.Label(new Rect((float)Screen.width * 0.12f, (float)Screen.height * 0.52f, (float)Screen.width * 0.9f, (float)Screen.height * 0.1f), "Duration " + getMagnetPropTime(magnet_prop) + " sec ", descStyle);
+			GUI.Label(new Rect(Screen.width * 0.12f, Screen.height * 0.52f, Screen.width * 0.9f, Screen.height * 0.1f), "Duration " + getMagnetPropTime(magnet_prop) + " sec ", descStyle);
 			descStyle.normal.textColor = Color.green;
-			GUI.Label(new Rect((float)Screen.width * 0.48f, (float)Screen.height * 0.52f, (float)Screen.width * 0.9f, (float)Screen.height * 0.1f), "(+" + magnetTimeGain + "sec)", descStyle);
+			GUI.Label(new Rect(Screen.width * 0.48f, Screen.height * 0.52f, Screen.width * 0.9f, Screen.height * 0.1f), "(+" + magnetTimeGain + "sec)", descStyle);
 			descStyle.normal.textColor = Color.white;
 		}
 		else
 		{
 			// At level 5 the duration is shown with a MAX tag and no further increase.
-			GUI.Label(new Rect((float)Screen.width * 0.12f, (float)Screen.height * 0.52f, (float)Screen.width * 0.9f, (float)Screen.height * 0.1f), "Duration " + getMagnetPropTime(magnet_prop) + " sec (MAX)", descStyle);
+			GUI.Label(new Rect(Screen.width * 0.12f, Screen.height * 0.52f, Screen.width * 0.9f, Screen.height * 0.1f), "Duration " + getMagnetPropTime(magnet_prop) + " sec (MAX)", descStyle);
 		}
 		if (PlayerPrefs.GetInt("Upgrade2") != 5)
 		{
 			float frenzyTimeGain = getFrenzyPropTime(frenzytime_prop + 1) - getFrenzyPropTime(frenzytime_prop);
 			descStyle.normal.textColor = Color.white;
-			GUI.Label(new Rect((float)Screen.width * 0.12f, (float)Screen.height * 0.665f, (float)Screen.width * 0.9f, (float)Screen.height * 0.1f), "Duration  " + getFrenzyPropTime(frenzytime_prop) + " sec ", descStyle);
+			GUI.Label(new Rect(Screen.width * 0.12f, Screen.height * 0.665f, Screen.width * 0.9f, Screen.height * 0.1f), "Duration  " + getFrenzyPropTime(frenzytime_prop) + " sec ", descStyle);
 			descStyle.normal.textColor = Color.green;
-			GUI.Label(new Rect((float)Screen.width * 0.48f, (float)Screen.height * 0.665f, (float)Screen.width * 0.9f, (float)Screen.height * 0.1f), "(+" + frenzyTimeGain + "sec)", descStyle);
+			GUI.Label(new Rect(Screen.width * 0.48f, Screen.height * 0.665f, Screen.width * 0.9f, Screen.height * 0.1f), "(+" + frenzyTimeGain + "sec)", descStyle);
 			descStyle.normal.textColor = Color.white;
 		}
 		else
 		{
-			GUI.Label(new Rect((float)Screen.width * 0.12f, (float)Screen.height * 0.665f, (float)Screen.width * 0.9f, (float)Screen.height * 0.1f), "Duration  " + getFrenzyPropTime(frenzytime_prop) + " sec (MAX)", descStyle);
+			GUI.Label(new Rect(Screen.width * 0.12f, Screen.height * 0.665f, Screen.width * 0.9f, Screen.height * 0.1f), "Duration  " + getFrenzyPropTime(frenzytime_prop) + " sec (MAX)", descStyle);
 		}
 		if (PlayerPrefs.GetInt("Upgrade3") != 5)
 		{
 			float shieldTimeGain = getShieldPropTime(shield_prop + 1) - getShieldPropTime(shield_prop);
 			descStyle.normal.textColor = Color.white;
-			GUI.Label(new Rect((float)Screen.width * 0.12f, (float)Screen.height * 0.81f, (float)Screen.width * 0.9f, (float)Screen.height * 0.1f), "Duration  " + getShieldPropTime(shield_prop) + " sec ", descStyle);
+			GUI.Label(new Rect(Screen.width * 0.12f, Screen.height * 0.81f, Screen.width * 0.9f, Screen.height * 0.1f), "Duration  " + getShieldPropTime(shield_prop) + " sec ", descStyle);
 			descStyle.normal.textColor = Color.green;
-			GUI.Label(new Rect((float)Screen.width * 0.48f, (float)Screen.height * 0.81f, (float)Screen.width * 0.9f, (float)Screen.height * 0.1f), "(+" + shieldTimeGain + "sec)", descStyle);
+			GUI.Label(new Rect(Screen.width * 0.48f, Screen.height * 0.81f, Screen.width * 0.9f, Screen.height * 0.1f), "(+" + shieldTimeGain + "sec)", descStyle);
 			descStyle.normal.textColor = Color.white;
 		}
 		else
 		{
-			GUI.Label(new Rect((float)Screen.width * 0.12f, (float)Screen.height * 0.81f, (float)Screen.width * 0.9f, (float)Screen.height * 0.1f), "Duration  " + getShieldPropTime(shield_prop) + " sec (MAX) ", descStyle);
+			GUI.Label(new Rect(Screen.width * 0.12f, Screen.height * 0.81f, Screen.width * 0.9f, Screen.height * 0.1f), "Duration  " + getShieldPropTime(shield_prop) + " sec (MAX) ", descStyle);
 		}
 	}
 
@@ -1135,11 +1135,11 @@ public class upgradesSceneObject : MonoBehaviour
 	{
 		// The scale factors make the panel rectangle equal to the screen size at any resolution;
 		// for example, 1080 * (width / 1080) = width.
-		float scaleX = (float)Screen.width / 1080f;
-		float scaleY = (float)Screen.height / 1920f;
+		float scaleX = Screen.width / 1080f;
+		float scaleY = Screen.height / 1920f;
 		handleSwipeInput();
 		drawProgressBars();
-		GUI.Box(new Rect((float)Screen.width * 0.05f, (float)Screen.height * 0.25f, (float)Screen.width * 0.27f, (float)Screen.height * 0.08f), string.Empty, carStatsPanelStyle);
+		GUI.Box(new Rect(Screen.width * 0.05f, Screen.height * 0.25f, Screen.width * 0.27f, Screen.height * 0.08f), string.Empty, carStatsPanelStyle);
 		// IMGUI draws in call order. The full-screen panel covers the progress bars and stats box
 		// drawn before it, and the error popups drawn last sit on top of everything.
 		GUI.DrawTexture(new Rect(0f, 0f, 1080f * scaleX, 1920f * scaleY), upgradePanel);
