@@ -237,7 +237,7 @@ public class gameOverSceneScript : MonoBehaviour {
 	{
 		dataLines = dataFile.text.Split('\n');
 		int index = 0;
-		int tmp = 0;
+		int lineCount = 0;
 		int achvFirstTime = 0;
 		achvFirstTime = PlayerPrefs.GetInt("achvFirstTime");
 		if(achvFirstTime == 0)
@@ -263,13 +263,13 @@ public class gameOverSceneScript : MonoBehaviour {
 		}
 		else 
 		{
-			tmp = 0;
+			lineCount = 0;
 			foreach(string line in dataLines)
 			{
-				Debug.Log(dataLines[tmp]);
-				tmp++;
+				Debug.Log(dataLines[lineCount]);
+				lineCount++;
 			}
-			totalAchievementCount = tmp;
+			totalAchievementCount = lineCount;
 			achvStatus = new int[totalAchievementCount];
 			
 			index = 0;

@@ -34,8 +34,8 @@ public class homeSceneScript : MonoBehaviour
     {
         // GetInt returns 0 for a missing key, so the story plays on first launch. Only the 1
         // written when the story ends skips it.
-        int temp = PlayerPrefs.GetInt("STORYMODE");
-        if(temp == 1)
+        int storyMode = PlayerPrefs.GetInt("STORYMODE");
+        if(storyMode == 1)
         {
             storyStatus = false;
         }else
@@ -98,18 +98,18 @@ public class homeSceneScript : MonoBehaviour
     {
         if (Screen.width >= 640)
         {
-            Font tempFont = (Font)Resources.Load("KOMIKAX_ 45");
-            int temp = 45;
+            Font font = (Font)Resources.Load("KOMIKAX_ 45");
+            int fontSize = 45;
             // Screens 640–1079 wide get size 35 (story text 20), and 1080 or wider get 45 (story
             // text 40). Narrower screens keep the default font.
-            if (Screen.width < 1080) { temp = 35; }
-            else { temp = 45; }
-            if (tempFont != null)
+            if (Screen.width < 1080) { fontSize = 35; }
+            else { fontSize = 45; }
+            if (font != null)
             {
                 Debug.Log("Multiplier - BIG SCREEN: Adjust font size to 45");
-                style.font = tempFont;
-                style.fontSize = temp;
-                storyTextStyle.font = tempFont;
+                style.font = font;
+                style.fontSize = fontSize;
+                storyTextStyle.font = font;
                 if (Screen.width < 1080) { storyTextStyle.fontSize = 20; }
                 else { storyTextStyle.fontSize = 40; }
             }
@@ -355,10 +355,10 @@ public class homeSceneScript : MonoBehaviour
                 }
                 if(loadingScript.playMusicAfterPause == 1)
                 {
-                    GameObject temp2 = GameObject.FindGameObjectWithTag("gamemusic");
-                    if (temp2 != null)
+                    GameObject gameMusicObj = GameObject.FindGameObjectWithTag("gamemusic");
+                    if (gameMusicObj != null)
                     {
-                        temp2.GetComponent<gameMusicScript>().playMenuMusic();
+                        gameMusicObj.GetComponent<gameMusicScript>().playMenuMusic();
                     }
                     loadingScript.playMusicAfterPause = 0;
                 }
@@ -380,19 +380,19 @@ public class homeSceneScript : MonoBehaviour
             // OnGUI call that lands inside a range.
             if(buttonPos_play >= Screen.width * 0.0f && buttonPos_play <= Screen.width * 0.01f)
             {
-                GameObject temp2 = GameObject.FindGameObjectWithTag("gamesoundfx");
-                if (temp2 != null)
+                GameObject soundfx = GameObject.FindGameObjectWithTag("gamesoundfx");
+                if (soundfx != null)
                 {
-                    temp2.GetComponent<gameSoundFXScript>().playTransitionSound();
+                    soundfx.GetComponent<gameSoundFXScript>().playTransitionSound();
                 }
             }
 
             if(buttonPos_play >= Screen.width * 0.8f && buttonPos_play <= Screen.width * 0.81f)
             {
-                GameObject temp2 = GameObject.FindGameObjectWithTag("gamesoundfx");
-                if (temp2 != null)
+                GameObject soundfx = GameObject.FindGameObjectWithTag("gamesoundfx");
+                if (soundfx != null)
                 {
-                    temp2.GetComponent<gameSoundFXScript>().playTransitionSound();
+                    soundfx.GetComponent<gameSoundFXScript>().playTransitionSound();
                 }
             }
 

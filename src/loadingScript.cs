@@ -841,8 +841,8 @@ public class loadingScript : MonoBehaviour
         int currentBar = 0;
         int cal = maxCtr / width;
 
-        int tmp = Mathf.FloorToInt(counter / (maxCtr / noofbars));
-        GUI.Box(new Rect(x + offsetx, y + offsety, counter * barWidth + tmp * (offsetx * 2), barHeight), "", style3);
+        int filledBars = Mathf.FloorToInt(counter / (maxCtr / noofbars));
+        GUI.Box(new Rect(x + offsetx, y + offsety, counter * barWidth + filledBars * (offsetx * 2), barHeight), "", style3);
 
     }
     void drawLoadingProgressBar(int x, int y, int width, int height, int maxLoadCounter, int loadCounter, int noofbars, int offsetx, int offsety)
@@ -860,16 +860,16 @@ public class loadingScript : MonoBehaviour
         currentBar = 0;
         int cal = maxLoadCounter / (width);
 
-        int tmp = Mathf.FloorToInt(loadCounter / cal / (subBarWidth + offsetx*2));
+        int filledBars = Mathf.FloorToInt(loadCounter / cal / (subBarWidth + offsetx*2));
 
-        for (currentBar = 0; currentBar < tmp; currentBar++)
+        for (currentBar = 0; currentBar < filledBars; currentBar++)
         {
             GUI.Box(new Rect(Screen.width/2-width/2 + offsetx + currentBar * subBarWidth + currentBar * (offsetx * 2), Screen.height / 2 + offsety, subBarWidth, barHeight), "", style3);
         }
         
         float newBarWidth = subBarWidth / (subBarWidth + offsetx * 2);
-        float newWidth=(loadCounter/cal-(tmp*subBarWidth+(Mathf.Floor(tmp)*(offsetx*2))))*newBarWidth;
-        GUI.Box(new Rect(Screen.width/2-width/2 + offsetx + tmp * subBarWidth + tmp * (offsetx * 2), Screen.height / 2 + offsety, newWidth, barHeight), "", style3);
+        float newWidth=(loadCounter/cal-(filledBars*subBarWidth+(Mathf.Floor(filledBars)*(offsetx*2))))*newBarWidth;
+        GUI.Box(new Rect(Screen.width/2-width/2 + offsetx + filledBars * subBarWidth + filledBars * (offsetx * 2), Screen.height / 2 + offsety, newWidth, barHeight), "", style3);
     }
     public static void drawProgressBar(int x, int y, int width, int height, int maxCtr, int counter, int noofbars, int offsetx, int offsety)
     {
@@ -882,8 +882,8 @@ public class loadingScript : MonoBehaviour
         int currentBar = 0;
         int cal = maxCtr / (width);
 
-        int tmp = Mathf.FloorToInt(counter / cal / (subBarWidth + offsetx * 2));
-        for (currentBar = 0; currentBar < tmp; currentBar++)
+        int filledBars = Mathf.FloorToInt(counter / cal / (subBarWidth + offsetx * 2));
+        for (currentBar = 0; currentBar < filledBars; currentBar++)
         {
             GUI.Box(new Rect(x + offsetx + currentBar * subBarWidth + currentBar * (offsetx * 2), y + offsety, subBarWidth, barHeight), "", style3);
         }
@@ -891,9 +891,9 @@ public class loadingScript : MonoBehaviour
         //now fill in the last bit.
         //update the last position
         float newBarWidth = subBarWidth / (subBarWidth + offsetx * 2);
-        float newWidth = (counter / cal - (tmp * subBarWidth + (Mathf.Floor(tmp) * (offsetx * 2)))) *newBarWidth;
+        float newWidth = (counter / cal - (filledBars * subBarWidth + (Mathf.Floor(filledBars) * (offsetx * 2)))) *newBarWidth;
 
-        GUI.Box(new Rect(x + offsetx + tmp * subBarWidth + tmp * (offsetx * 2), y + offsety, newWidth, barHeight), "", style3);
+        GUI.Box(new Rect(x + offsetx + filledBars * subBarWidth + filledBars * (offsetx * 2), y + offsety, newWidth, barHeight), "", style3);
     }
 
     void Update()
@@ -2347,8 +2347,8 @@ public class loadingScript : MonoBehaviour
 	{
 		float	purchaseUIWidth=(float)512/Screen.width;
 		float	purchaseUIHeight=(float)700/Screen.height;
-		float	bgWidth=(float)Screen.width*0.7f;
-		float	bgHeight=(float)Screen.height*0.55f;
+		float	bgWidth=Screen.width*0.7f;
+		float	bgHeight=Screen.height*0.55f;
 		
 		if(plusIndex==1) //gold icon is clicked. 
 		{
@@ -3863,9 +3863,7 @@ public class loadingScript : MonoBehaviour
 	}
 	public	static  bool checkAdmobAdAvailable()
 	{
-		bool	flag=false;
-		flag = AdMobAndroid.isInterstitalReady ();
-		return flag;
+		return AdMobAndroid.isInterstitalReady ();
 	}
 	#endregion
 

@@ -114,17 +114,17 @@ public class obstacleCarsModScript : MonoBehaviour
 		// -1000, behind the player, until a pattern calls Reset on them. opponentCar1 must be
 		// assigned in the inspector.
 		opponentCarObj1 = new GameObject[totalCarCount];
-		Vector3 tmp = new Vector3(0.0f, 0.0f, 0.0f);
+		Vector3 parkPos = new Vector3(0.0f, 0.0f, 0.0f);
 		float randx = 0.0f;
 		int currLaneNum = 0;
 		for(int j = 0; j < totalCarCount; j++)
 		{
 			randx = Random.Range(-3.0f,3.0f);
 			opponentCarObj1[j] = (GameObject) Instantiate(opponentCar1);
-			tmp.x = randx;
-			tmp.y = 0.0f;
-			tmp.z = -1000.0f;
-			opponentCarObj1[j].GetComponent<obstacleCarObjects>().init(tmp, currLaneNum);
+			parkPos.x = randx;
+			parkPos.y = 0.0f;
+			parkPos.z = -1000.0f;
+			opponentCarObj1[j].GetComponent<obstacleCarObjects>().init(parkPos, currLaneNum);
 			// Lane numbers cycle 0 to 5, so the ten cars get 0, 1, 2, 3, 4, 5, 0, 1, 2, 3.
 			if(currLaneNum >= 5)
 			{
@@ -205,17 +205,17 @@ public class obstacleCarsModScript : MonoBehaviour
 	/// </summary>
 	public void ResetAllObstacleCars()
 	{
-		Vector3 tmp = new Vector3(0.0f, 0.0f, 0.0f);
+		Vector3 parkPos = new Vector3(0.0f, 0.0f, 0.0f);
 		float randx = 0.0f;
 		for(int j = 0; j < totalCarCount; j++)
 		{
 			randx = Random.Range(-3.0f,3.0f);
-			tmp.x = randx;
-			tmp.y = 0.0f;
-			tmp.z = -1000.0f;
+			parkPos.x = randx;
+			parkPos.y = 0.0f;
+			parkPos.z = -1000.0f;
 			if(opponentCarObj1[j] != null)
 			{
-				opponentCarObj1[j].GetComponent<obstacleCarObjects>().Reset(true, tmp, 15.0f, 15.0f, false, false, false, 0, 0.0f);
+				opponentCarObj1[j].GetComponent<obstacleCarObjects>().Reset(true, parkPos, 15.0f, 15.0f, false, false, false, 0, 0.0f);
 			}
 		}
 		
