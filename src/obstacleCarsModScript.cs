@@ -269,8 +269,8 @@ public class obstacleCarsModScript : MonoBehaviour
 	{
 		float currplayerCarSpeed = playerCarRef.GetComponent<playerCarScript>().getPlayerCarSpeed();
 		float carSpeed = currplayerCarSpeed * _percentileWRTPlayerCarSpeed*1.25f;
-		float val = currplayerCarSpeed * _percentilepostChangeSpeed*1.25f;
-		opponentCarObj1[oppCarCount].GetComponent<obstacleCarObjects>().Reset(true, _pos, carSpeed, val, true, false, true, _laneNumber, _laneChangeSpeed);
+		float postChangeSpeed = currplayerCarSpeed * _percentilepostChangeSpeed*1.25f;
+		opponentCarObj1[oppCarCount].GetComponent<obstacleCarObjects>().Reset(true, _pos, carSpeed, postChangeSpeed, true, false, true, _laneNumber, _laneChangeSpeed);
 		// Ring over the pool: slots 0 to 9 with totalCarCount at 10, then back to 0.
 		if(oppCarCount >= (totalCarCount-1))
 		{
@@ -843,17 +843,17 @@ public class obstacleCarsModScript : MonoBehaviour
 		pos.z += opponentCarPatternZOffset;
 		{
 			_numPattern = coinPatternNum;
-			int ra = Random.Range(0, 10);
-			bool val = false;
-			// 3 of the 10 values make the cars move, and the other 7 make them stationary; val is
+			int roll = Random.Range(0, 10);
+			bool stationary = false;
+			// 3 of the 10 values make the cars move, and the other 7 make them stationary. The flag is
 			// passed as the _stationary argument of setCarAtCoin.
-			if(ra == 0 || ra == 4 || ra == 7)
+			if(roll == 0 || roll == 4 || roll == 7)
 			{
-				val = false;
+				stationary = false;
 			}
 			else
 			{
-				val = true;
+				stationary = true;
 			}
 			
 			
@@ -875,86 +875,86 @@ public class obstacleCarsModScript : MonoBehaviour
 				
 				coinsObjRef.GetComponent<coinsScript>().setGoldGoinsAtPos(pos, 5, 8, showGoldCoin, _szScale, _txScale);
 				
-				setCarAtCoin(2, -1.5f, 0.0f, val, 5.0f, 5.0f);
-				setCarAtCoin(6, 2.2f, 0.0f, val, 5.0f, 5.0f);
-				setCarAtCoin(6, 4.0f, 0.0f, val, 5.0f, 5.0f);
-				setCarAtCoin(9, -1.0f, 0.0f, val, 5.0f, 5.0f);
+				setCarAtCoin(2, -1.5f, 0.0f, stationary, 5.0f, 5.0f);
+				setCarAtCoin(6, 2.2f, 0.0f, stationary, 5.0f, 5.0f);
+				setCarAtCoin(6, 4.0f, 0.0f, stationary, 5.0f, 5.0f);
+				setCarAtCoin(9, -1.0f, 0.0f, stationary, 5.0f, 5.0f);
 			}
 			
 			if(_numPattern == 2)
 			{
 				coinsObjRef.GetComponent<coinsScript>().setGoldGoinsAtPos(pos, 5, 7, showGoldCoin, _szScale, _txScale);
 				
-				setCarAtCoin(1, 2.2f, 0.0f, val, 5.0f, 5.0f);
-				setCarAtCoin(6, -2.0f, 0.0f, val, 5.0f, 5.0f);
-				setCarAtCoin(6, -3.5f, 0.0f, val, 5.0f, 5.0f);
-				setCarAtCoin(10, 1.6f, 0.0f, val, 5.0f, 5.0f);
+				setCarAtCoin(1, 2.2f, 0.0f, stationary, 5.0f, 5.0f);
+				setCarAtCoin(6, -2.0f, 0.0f, stationary, 5.0f, 5.0f);
+				setCarAtCoin(6, -3.5f, 0.0f, stationary, 5.0f, 5.0f);
+				setCarAtCoin(10, 1.6f, 0.0f, stationary, 5.0f, 5.0f);
 			}
 			
 			if(_numPattern == 3)
 			{
 				coinsObjRef.GetComponent<coinsScript>().setGoldGoinsAtPos(pos, 5, 6, showGoldCoin, _szScale, _txScale);
 				
-				setCarAtCoin(1, 1.2f, 0.0f, val, 5.0f, 5.0f);
-				setCarAtCoin(1, 2.7f, 0.0f, val, 5.0f, 5.0f);
-				setCarAtCoin(7, -1.3f, 0.0f, val, 5.0f, 5.0f);
-				setCarAtCoin(7, -2.8f, 0.0f, val, 5.0f, 5.0f);
+				setCarAtCoin(1, 1.2f, 0.0f, stationary, 5.0f, 5.0f);
+				setCarAtCoin(1, 2.7f, 0.0f, stationary, 5.0f, 5.0f);
+				setCarAtCoin(7, -1.3f, 0.0f, stationary, 5.0f, 5.0f);
+				setCarAtCoin(7, -2.8f, 0.0f, stationary, 5.0f, 5.0f);
 			}
 			
 			if(_numPattern == 4)
 			{
 				coinsObjRef.GetComponent<coinsScript>().setGoldGoinsAtPos(pos, 5, 5, showGoldCoin, _szScale, _txScale);
 				
-				setCarAtCoin(1, -1.1f, 0.0f, val, 5.0f, 5.0f);
-				setCarAtCoin(1, -2.6f, 0.0f, val, 5.0f, 5.0f);
-				setCarAtCoin(7, 1.3f, 0.0f, val, 5.0f, 5.0f);
-				setCarAtCoin(7, 2.8f, 0.0f, val, 5.0f, 5.0f);
+				setCarAtCoin(1, -1.1f, 0.0f, stationary, 5.0f, 5.0f);
+				setCarAtCoin(1, -2.6f, 0.0f, stationary, 5.0f, 5.0f);
+				setCarAtCoin(7, 1.3f, 0.0f, stationary, 5.0f, 5.0f);
+				setCarAtCoin(7, 2.8f, 0.0f, stationary, 5.0f, 5.0f);
 			}
 			
 			if(_numPattern == 5)
 			{
 				coinsObjRef.GetComponent<coinsScript>().setGoldGoinsAtPos(pos, 5, 3, showGoldCoin, _szScale, _txScale);
 				
-				setCarAtCoin(3, 1.7f, 0.0f, val, 5.0f, 5.0f);
-				setCarAtCoin(3, 3.2f, 0.0f, val, 5.0f, 5.0f);
-				setCarAtCoin(8, -1.0f, 0.0f, val, 5.0f, 5.0f);
-				setCarAtCoin(8, -2.5f, 0.0f, val, 5.0f, 5.0f);
-				setCarAtCoin(12, 1.7f, 0.0f, val, 5.0f, 5.0f);
+				setCarAtCoin(3, 1.7f, 0.0f, stationary, 5.0f, 5.0f);
+				setCarAtCoin(3, 3.2f, 0.0f, stationary, 5.0f, 5.0f);
+				setCarAtCoin(8, -1.0f, 0.0f, stationary, 5.0f, 5.0f);
+				setCarAtCoin(8, -2.5f, 0.0f, stationary, 5.0f, 5.0f);
+				setCarAtCoin(12, 1.7f, 0.0f, stationary, 5.0f, 5.0f);
 			}		
 			
 			if(_numPattern == 6)
 			{
 				coinsObjRef.GetComponent<coinsScript>().setGoldGoinsAtPos(pos, 5, 2, showGoldCoin, _szScale, _txScale);
 				
-				setCarAtCoin(3, -1.4f, 0.0f, val, 5.0f, 5.0f);
-				setCarAtCoin(3, -2.9f, 0.0f, val, 5.0f, 5.0f);
-				setCarAtCoin(8, 1.2f, 0.0f, val, 5.0f, 5.0f);
-				setCarAtCoin(8, 2.7f, 0.0f, val, 5.0f, 5.0f);
-				setCarAtCoin(12, -1.0f, 0.0f, val, 5.0f, 5.0f);
+				setCarAtCoin(3, -1.4f, 0.0f, stationary, 5.0f, 5.0f);
+				setCarAtCoin(3, -2.9f, 0.0f, stationary, 5.0f, 5.0f);
+				setCarAtCoin(8, 1.2f, 0.0f, stationary, 5.0f, 5.0f);
+				setCarAtCoin(8, 2.7f, 0.0f, stationary, 5.0f, 5.0f);
+				setCarAtCoin(12, -1.0f, 0.0f, stationary, 5.0f, 5.0f);
 			}
 			
 			if(_numPattern == 7)
 			{
-				int abc = 9;
-				coinsObjRef.GetComponent<coinsScript>().setGoldGoinsAtPos(pos, 5, abc , showGoldCoin, _szScale, _txScale);
+				int coinLayout = 9;
+				coinsObjRef.GetComponent<coinsScript>().setGoldGoinsAtPos(pos, 5, coinLayout , showGoldCoin, _szScale, _txScale);
 			}
 			
 			if(_numPattern == 8)
 			{
-				int abc = 10;
-				coinsObjRef.GetComponent<coinsScript>().setGoldGoinsAtPos(pos, 5, abc , showGoldCoin, _szScale, _txScale);
+				int coinLayout = 10;
+				coinsObjRef.GetComponent<coinsScript>().setGoldGoinsAtPos(pos, 5, coinLayout , showGoldCoin, _szScale, _txScale);
 			}
 			
 			if(_numPattern == 9)
 			{
-				int abc = 11;
-				coinsObjRef.GetComponent<coinsScript>().setGoldGoinsAtPos(pos, 5, abc , showGoldCoin, _szScale, _txScale);
+				int coinLayout = 11;
+				coinsObjRef.GetComponent<coinsScript>().setGoldGoinsAtPos(pos, 5, coinLayout , showGoldCoin, _szScale, _txScale);
 			}		
 			
 			if(_numPattern == 10)
 			{
-				int abc = 12;
-				coinsObjRef.GetComponent<coinsScript>().setGoldGoinsAtPos(pos, 5, abc , showGoldCoin, _szScale, _txScale);
+				int coinLayout = 12;
+				coinsObjRef.GetComponent<coinsScript>().setGoldGoinsAtPos(pos, 5, coinLayout , showGoldCoin, _szScale, _txScale);
 				
 				Vector3 carpos = new Vector3(0.0f, 0.0f, 0.0f);
 				carpos = pos;
@@ -965,8 +965,8 @@ public class obstacleCarsModScript : MonoBehaviour
 			
 			if(_numPattern == 11)
 			{
-				int abc = 13;
-				coinsObjRef.GetComponent<coinsScript>().setGoldGoinsAtPos(pos, 5, abc , showGoldCoin, _szScale, _txScale);
+				int coinLayout = 13;
+				coinsObjRef.GetComponent<coinsScript>().setGoldGoinsAtPos(pos, 5, coinLayout , showGoldCoin, _szScale, _txScale);
 				
 				Vector3 carpos = new Vector3(0.0f, 0.0f, 0.0f);
 				carpos = pos;
@@ -977,50 +977,50 @@ public class obstacleCarsModScript : MonoBehaviour
 			
 			if(_numPattern == 12)
 			{
-				int abc = 14;
-				coinsObjRef.GetComponent<coinsScript>().setGoldGoinsAtPos(pos, 5, abc , showGoldCoin, _szScale, _txScale);
+				int coinLayout = 14;
+				coinsObjRef.GetComponent<coinsScript>().setGoldGoinsAtPos(pos, 5, coinLayout , showGoldCoin, _szScale, _txScale);
 			}
 			
 			if(_numPattern == 13)
 			{
-				int abc = 15;
-				coinsObjRef.GetComponent<coinsScript>().setGoldGoinsAtPos(pos, 5, abc , showGoldCoin, _szScale, _txScale);
+				int coinLayout = 15;
+				coinsObjRef.GetComponent<coinsScript>().setGoldGoinsAtPos(pos, 5, coinLayout , showGoldCoin, _szScale, _txScale);
 			}		
 			
 			if(_numPattern == 14)
 			{
-				int abc = 16;
-				coinsObjRef.GetComponent<coinsScript>().setGoldGoinsAtPos(pos, 5, abc , showGoldCoin, _szScale, _txScale);
+				int coinLayout = 16;
+				coinsObjRef.GetComponent<coinsScript>().setGoldGoinsAtPos(pos, 5, coinLayout , showGoldCoin, _szScale, _txScale);
 			}		
 			
 			if(_numPattern == 15)
 			{
-				int abc = 17;
-				coinsObjRef.GetComponent<coinsScript>().setGoldGoinsAtPos(pos, 5, abc , showGoldCoin, _szScale, _txScale);
+				int coinLayout = 17;
+				coinsObjRef.GetComponent<coinsScript>().setGoldGoinsAtPos(pos, 5, coinLayout , showGoldCoin, _szScale, _txScale);
 			}		
 			
 			if(_numPattern == 16)
 			{
-				int abc = 18;
-				coinsObjRef.GetComponent<coinsScript>().setGoldGoinsAtPos(pos, 5, abc , showGoldCoin, _szScale, _txScale);
+				int coinLayout = 18;
+				coinsObjRef.GetComponent<coinsScript>().setGoldGoinsAtPos(pos, 5, coinLayout , showGoldCoin, _szScale, _txScale);
 			}	
 			
 			if(_numPattern == 17)
 			{
-				int abc = 19;
-				coinsObjRef.GetComponent<coinsScript>().setGoldGoinsAtPos(pos, 5, abc , showGoldCoin, _szScale, _txScale);
+				int coinLayout = 19;
+				coinsObjRef.GetComponent<coinsScript>().setGoldGoinsAtPos(pos, 5, coinLayout , showGoldCoin, _szScale, _txScale);
 			}		
 			
 			if(_numPattern == 18)
 			{
-				int abc = 20;
-				coinsObjRef.GetComponent<coinsScript>().setGoldGoinsAtPos(pos, 5, abc , showGoldCoin, _szScale, _txScale);
+				int coinLayout = 20;
+				coinsObjRef.GetComponent<coinsScript>().setGoldGoinsAtPos(pos, 5, coinLayout , showGoldCoin, _szScale, _txScale);
 			}		
 			
 			if(_numPattern == 19)
 			{
-				int abc = 21;
-				coinsObjRef.GetComponent<coinsScript>().setGoldGoinsAtPos(pos, 5, abc , showGoldCoin, _szScale, _txScale);
+				int coinLayout = 21;
+				coinsObjRef.GetComponent<coinsScript>().setGoldGoinsAtPos(pos, 5, coinLayout , showGoldCoin, _szScale, _txScale);
 			}	
 			
 			
