@@ -98,11 +98,14 @@ public class RaceTests
 			Assert.Contains("Boss 1 at", log);
 			Assert.Contains("[sound] gamemusic: bossaudio", log);
 			// The call that brings the boss still places its pattern; then the boss holds them.
+			Assert.InRange(log.Substring(log.IndexOf("Boss 1 at")).Split("Coins:").Length - 1, 0, 1);
 			log = play.Do("wait 14");
 			Assert.DoesNotContain("Coins:", log);
 			Assert.DoesNotContain("Boss defeated", log);
 			log = play.Do("wait 20");
-			Assert.Contains("[sound] gamemusic: ingameaudio", log.Substring(log.IndexOf("Boss defeated")));
+			int end = log.IndexOf("Boss defeated");
+			Assert.DoesNotContain("Coins:", log.Substring(0, end));
+			Assert.Contains("[sound] gamemusic: ingameaudio", log.Substring(end));
 			Assert.DoesNotContain("Boss 2", play.Do("wait 80"));
 			Assert.Contains("Boss 2 at", play.Do("wait 15"));
 		}
